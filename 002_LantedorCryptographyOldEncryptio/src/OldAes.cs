@@ -1,0 +1,42 @@
+using System.Security.Cryptography;
+
+namespace Lantedor.Cryptography.OldEncryption
+{
+	public class OldAes : SymmetricAlgorithm
+	{
+		public override ICryptoTransform CreateEncryptor(byte[] rgbKey, byte[] rgbIV)
+		{
+			var result = new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Encrypt);
+
+			return result;
+		}
+
+		public override ICryptoTransform CreateDecryptor(byte[] rgbKey, byte[] rgbIV)
+		{
+			var result = new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Decrypt);
+
+			return result;
+		}
+
+		public override void GenerateKey()
+		{
+			// Fills the 16-byte key from the platform's cryptographic random generator, so each
+			// call replaces any previous key.
+			KeyValue = new byte[16];
+			using (var rng = RandomNumberGenerator.Create())
+			{
+				rng.GetBytes(KeyValue);
+			}
+		}
+
+		public override void GenerateIV()
+		{
+			// Same as the key: a fresh 16-byte random IV on every call.
+			IVValue = new byte[16];
+			using (var rng = RandomNumberGenerator.Create())
+			{
+				rng.GetBytes(IVValue);
+			}
+		}
+	}
+}

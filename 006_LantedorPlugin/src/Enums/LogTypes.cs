@@ -1,0 +1,9 @@
+namespace LantedorPlugin.Enums
+{
+    public enum LogTypes
+    {
+        Error,
+        Info,
+        Debug,
+    }
+}
