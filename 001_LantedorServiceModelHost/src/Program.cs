@@ -69,7 +69,7 @@ namespace Lantedor.ServiceModel.Host
 
                         s_logger.TraceInformation("Advise from ({0}) to ({1}) done. Waiting for exit.", currentProcessId, mainProcessId);
 
-                        mainProcess.WaitForExit();
+                        while (!mainProcess.HasExited) { System.Threading.Thread.Sleep(200); } // WaitForExit() returns at once under Mono for a process that is not a child.
                         // Detached before exit so an exception during shutdown causes no fatal log
                         // or dump.
                         AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;
