@@ -1,7 +1,6 @@
 using System;
 using Lantedor.Archiver.Common.EventArgs;
 using System.Threading;
-using Lantedor.Archiver.Common.VideoCameraConfigUtilities.VideoDiscretizedSettings;
 
 namespace Lantedor.Archiver.Common
 {

@@ -306,14 +306,13 @@ namespace Lantedor.Archiver.Common
                 return false;
             }
             
-            // Edge playback requests.
-            if (!EnableEdgePlaybackRequests.Equals(role.EnableEdgePlaybackRequests))
+            // Thumbnail requests.
+            if (!EnableThumbnailsRequests.Equals(role.EnableThumbnailsRequests))
             {
                 return false;
             }
 
-            // EnableThumbnailsRequests and EdgeTransferGroup are not compared, so roles that
-            // differ only in them are equal.
+            // EdgeTransferGroup is not compared, so roles that differ only in it are equal.
             return true;
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lantedor.Archiver.Common.Config;
 
 namespace Lantedor.Archiver.Common.EventArgs
 {

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using Lantedor.Sentinel.Common.XmlBusinessObjects;
 using System.Xml;
 using System.Runtime.Serialization;
-using Lantedor.Sentinel.Common.Caching;
-using Lantedor.Synergis.Common.Cameras;
 
 namespace Lantedor.Archiver.Common.EventArgs
 {

@@ -1,7 +1,6 @@
 namespace Lantedor.Archiver.Common.Extensions
 {
     using System;
-    using Lantedor.Archiver.Common.Properties;
 
     /// <summary>
     /// Zero Config Extension

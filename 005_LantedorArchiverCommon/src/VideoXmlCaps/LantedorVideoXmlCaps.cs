@@ -1,6 +1,5 @@
 using Lantedor.Sentinel.Common.XmlBusinessObjects;
 using System.Xml.Serialization;
-using Lantedor.Synergis.Common.Caps.Enumerations;
 
 namespace Lantedor.Archiver.Common.VideoXmlCaps
 {

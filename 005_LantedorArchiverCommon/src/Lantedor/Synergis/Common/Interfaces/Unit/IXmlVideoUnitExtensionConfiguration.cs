@@ -1,0 +1,9 @@
+namespace Lantedor.Synergis.Common.Interfaces.Unit
+{
+    /// <summary>
+    /// The configuration schema of a video unit extension.
+    /// </summary>
+    public interface IXmlVideoUnitExtensionConfiguration
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lantedor.Archiver.Common.VideoStreamXmlCaps
+{
+    public enum ArecontKeyFrameIntervalMode
+    {
+        NotSupported
+    }
+}
