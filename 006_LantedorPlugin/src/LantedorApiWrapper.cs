@@ -6,7 +6,6 @@ using LantedorPlugin;
 using LantedorPlugin.Models;
 using LantedorPlugin.Properties;
 using LantedorPlugin.Enums;
-using LantedorPlugin.Constants;
 using Lantedor.Sdk;
 using Lantedor.Sdk.Entities;
 using Lantedor.Sdk.Queries;

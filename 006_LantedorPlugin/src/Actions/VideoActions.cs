@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using LantedorPlugin.Enums;
-using LantedorPlugin.Constants;
 
 namespace LantedorPlugin.Actions
 {

@@ -74,6 +74,7 @@ namespace LantedorPlugin.UI.ViewModels
                     // Explicit decimal-to-int conversion drops the fraction, so 2.9 is stored as
                     // 2.
                     _cameraModel.PreRecordTime.Value = (int)value;
+                    _cameraModel.IsChanged = true;
                     OnPropertyChanged("PreRecordTime");
                 }
             }
@@ -92,6 +93,7 @@ namespace LantedorPlugin.UI.ViewModels
                 {
                     // Same truncation as PreRecordTime: 10.7 is stored as 10.
                     _cameraModel.PostRecordTime.Value = (int)value;
+                    _cameraModel.IsChanged = true;
                     OnPropertyChanged("PostRecordTime");
                 }
             }

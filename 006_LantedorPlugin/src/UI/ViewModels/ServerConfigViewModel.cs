@@ -384,7 +384,7 @@ namespace LantedorPlugin.UI.ViewModels
                 // A blocking login attempt; TestResult shows "Testing ..." until it returns.
                 ResultCode result = wrapper.TestLogin(_model, true);
 
-                TestResult = result == ResultCode.NoException ? "Connected Successfully" : "Failed To Connect";
+                TestResult = result == ResultCode.ResultCode_Success ? "Connected Successfully" : "Failed To Connect";
             }
         }
     }

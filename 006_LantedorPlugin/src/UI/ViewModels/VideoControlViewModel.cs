@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Lantedor;
 using Lantedor.Sdk;
 using Lantedor.Sdk.Media;
+using PlaySpeed = Lantedor.Sdk.Media.PlaySpeed;
 using PluginSupport.ViewModels;
 using LantedorPlugin.Models;
 using LantedorPlugin.UI.ViewModels.VideoStrategies;
@@ -149,9 +150,7 @@ namespace LantedorPlugin.UI.ViewModels
 			set
 			{
 				_cameraModel.DeviceId = value;
-				// The event name "DeviceID" differs in case from the property name DeviceId, so a
-				// binding on DeviceId does not get this notification.
-				OnPropertyChanged("DeviceID");
+				OnPropertyChanged("DeviceId");
 			}
 		}
 
@@ -444,7 +443,7 @@ namespace LantedorPlugin.UI.ViewModels
 
 			// Playback starts only after a successful login test against the camera's server.
 			var result = _pAPIWrapper.TestLogin(_cameraModel.Server, false);
-			if(result == LoginResult.Success)
+			if(result == ResultCode.ResultCode_Success)
 			{
 				_videoStrategy.Play();
 			}

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;
-using Lantedor.Sdk.Configuration;
 
 namespace LantedorPlugin.UI.WinFormControls
 {

@@ -1,6 +1,5 @@
 using LantedorPlugin.Enums;
 using LantedorPlugin.Models;
-using LantedorPlugin.Utils;
 using LantedorVideo.UI.ViewModels.VideoStrategies;
 using Lantedor.Sdk.Media;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using LantedorPlugin.Enums;
 using LantedorPlugin.Models;
-using LantedorPlugin.Utils;
 using Lantedor;
 using Lantedor.Sdk;
 using Lantedor.Sdk.Media;
