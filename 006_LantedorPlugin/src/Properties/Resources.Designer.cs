@@ -166,6 +166,42 @@ namespace LantedorPlugin.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Copy to clipboard.
+        /// </summary>
+        public static string ContextMenuCopyToClipboard {
+            get {
+                return ResourceManager.GetString("ContextMenuCopyToClipboard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export video.
+        /// </summary>
+        public static string ContextMenuExportVideo {
+            get {
+                return ResourceManager.GetString("ContextMenuExportVideo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mark start.
+        /// </summary>
+        public static string ContextMenuMarkStart {
+            get {
+                return ResourceManager.GetString("ContextMenuMarkStart", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mark stop.
+        /// </summary>
+        public static string ContextMenuMarkStop {
+            get {
+                return ResourceManager.GetString("ContextMenuMarkStop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Modify preset.
         /// </summary>
         public static string ContextMenuModifyPresetSubMenu {
@@ -175,11 +211,29 @@ namespace LantedorPlugin.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Print.
+        /// </summary>
+        public static string ContextMenuPrintImage {
+            get {
+                return ResourceManager.GetString("ContextMenuPrintImage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Replay.
         /// </summary>
         public static string ContextMenuReplay {
             get {
                 return ResourceManager.GetString("ContextMenuReplay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save image.
+        /// </summary>
+        public static string ContextMenuSaveImage {
+            get {
+                return ResourceManager.GetString("ContextMenuSaveImage", resourceCulture);
             }
         }
         

@@ -1,8 +1,8 @@
 /*
  * Stands in for the SDK's media player, which shows a camera's live or recorded video. It shows nothing: it
- * keeps where it plays. Archive playback lists the camera's recorded ranges. It is a DispatcherObject that
- * converts to the UIElement an ElementHost shows, and derives from no UIElement, so that code naming it
- * still loads where WPF does not run (Mono).
+ * keeps where it plays. Archive playback lists the camera's recorded ranges; an export writes the parts of them
+ * that fall in a span to a file. It is a DispatcherObject that converts to the UIElement an ElementHost shows, and
+ * derives from no UIElement, so that code naming it still loads where WPF does not run (Mono).
  */
 using System;
 using System.Collections.Generic;
@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
+using System.Xml.Linq;
 using Lantedor.Sdk.Entities;
 
 namespace Lantedor.Sdk.Media
@@ -80,6 +81,19 @@ namespace Lantedor.Sdk.Media
 
         public void ResumePlaying()
         {
+        }
+
+        /// <summary>
+        /// Writes the parts of the played recorded ranges that fall between startTime and endTime to the file, as
+        /// recording elements like the directory file's.
+        /// </summary>
+        public void ExportVideo(DateTime startTime, DateTime endTime, string fileName)
+        {
+            new XElement("export", PlaybackSequencesList
+                .Where(r => r.StartTime < endTime && r.EndTime > startTime)
+                .Select(r => new XElement("recording",
+                    new XAttribute("start", r.StartTime > startTime ? r.StartTime : startTime),
+                    new XAttribute("end", r.EndTime < endTime ? r.EndTime : endTime)))).Save(fileName);
         }
 
         public void Stop()

@@ -29,6 +29,7 @@ namespace LantedorPlugin.UI.Views
 
         void ButtonOk_Click(object sender, RoutedEventArgs e)
         {
+            _viewModel.GotoPresetCommand.Execute(PresetNumber.Value);
             // Setting DialogResult closes a window opened with ShowDialog, which then returns
             // true.
             DialogResult = true;

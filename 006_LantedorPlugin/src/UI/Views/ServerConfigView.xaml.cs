@@ -30,6 +30,16 @@ namespace LantedorPlugin.UI.Views
             // Runs after the chained parameterless constructor, so the XAML content already exists
             // when bindings start resolving against the view model.
             this.DataContext = viewModel;
+            _passwordBox.Password = viewModel.Password;
+        }
+
+        private void PasswordBox_PasswordChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            var viewModel = this.DataContext as ServerConfigViewModel;
+            if (viewModel != null)
+            {
+                viewModel.Password = _passwordBox.Password;
+            }
         }
 
         /// <summary>

@@ -211,10 +211,14 @@ namespace LantedorPlugin.UI.Views
         private void ViewModel_InitializedEvent(object sender, EventArgs e)
         {
             // This event may arrive off the UI thread, so the WinForms control is updated through
-            // Invoke.
+            // Invoke. The recorded-video modes get the replay context menu here.
             if (IsActiveMenuDisplayMode())
                 if(_viewModel.PViewer!=null)
-                    videoPictureBox.Invoke(new MethodInvoker(() => { videoPictureBox.InitializeDisplayMode(_viewModel.DisplayMode, _viewModel.IsPtzEnabled); }));
+                    videoPictureBox.Invoke(new MethodInvoker(() =>
+                    {
+                        videoPictureBox.ContextMenuStrip = new ReplayVideoContextMenuStrip(_viewModel.ReplayVideoContextCommands);
+                        videoPictureBox.InitializeDisplayMode(_viewModel.DisplayMode, _viewModel.IsPtzEnabled);
+                    }));
         }
 
         private bool IsActiveMenuDisplayMode()
