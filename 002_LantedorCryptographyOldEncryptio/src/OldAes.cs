@@ -4,6 +4,14 @@ namespace Lantedor.Cryptography.OldEncryption
 {
 	public class OldAes : SymmetricAlgorithm
 	{
+		public OldAes()
+		{
+			LegalBlockSizesValue = new[] { new KeySizes(128, 128, 0) };
+			LegalKeySizesValue = new[] { new KeySizes(128, 256, 64) };
+			BlockSizeValue = 128;
+			KeySizeValue = 128;
+		}
+
 		public override ICryptoTransform CreateEncryptor(byte[] rgbKey, byte[] rgbIV)
 		{
 			var result = new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Encrypt);

@@ -44,10 +44,16 @@ namespace Lantedor.Media.IPC
         bool m_isDisposed;
 
         /// <summary>
+        /// The value last given to the IsReadyToRender setter.
+        /// </summary>
+        bool m_isReadyToRender;
+
+        /// <summary>
         /// <see cref="IRenderingCoordinator.IsReadyToRender"/>
         /// </summary>
         public bool IsReadyToRender
         {
+            get { return m_isReadyToRender; }
             set
             {
                 // A read lock, not a write lock: setters and read callbacks may overlap each
@@ -60,6 +66,8 @@ namespace Lantedor.Media.IPC
                     {
                         throw new ObjectDisposedException("AsyncDecodedFramesReceiver");
                     }
+
+                    m_isReadyToRender = value;
 
                     // True sends 1 and false sends 0; the write completes in OnWriteFinished, and
                     // the two arrays are never changed, so overlapping writes send the same
@@ -314,6 +322,23 @@ namespace Lantedor.Media.IPC
             {
                 m_logger.TraceWarning(ex, "Error in the write callback");            
             }
+        }
+
+        /// <summary>
+        /// <see cref="IRenderingCoordinator"/>
+        /// </summary>
+        public void RenderNextFrame(DateTime frameTime)
+        {
+            // On the receiving side the request is this object's own event, as if it came from the pipe.
+            InvokeRenderNextFrameNeededWithTime(new FrameTimeEventArgs(frameTime));
+        }
+
+        /// <summary>
+        /// <see cref="IRenderingCoordinator"/>
+        /// </summary>
+        public void RenderNextFrame()
+        {
+            InvokeRenderNextFrameNeeded();
         }
 
         delegate void ReadBytesFromStream();

@@ -52,6 +52,12 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
     /// the receive loop all check it.
     /// </summary>
     private bool m_isDisposed;
+
+    /// <summary>
+    /// The value last given to the IsReadyToRender setter.
+    /// </summary>
+    private bool m_isReadyToRender;
+
     /// <summary>
     /// Reused buffer for each incoming message, sized by m_receiveSize to either one byte or the
     /// eight bytes of a long tick count.
@@ -113,10 +119,15 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
     #region Properties
 
     /// <summary>
-    /// Sets whether the next frame is ready to render.
+    /// Gets or sets whether the next frame is ready to render.
     /// </summary>
     public bool IsReadyToRender
     {
+        get
+        {
+            return m_isReadyToRender;
+        }
+
         // Writes one byte to the peer, 1 for true and 0 for false. The read lock lets setters
         // proceed together, while only CloseNamedPipes, holding the write lock, can replace the
         // stream.
@@ -128,6 +139,7 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
                 return;
             }
 
+            m_isReadyToRender = value;
             m_lockSender.EnterReadLock();
 
             try
@@ -322,6 +334,23 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
     #endregion IDisposable Members
 
     #region Methods
+
+    /// <summary>
+    /// Raises RenderNextFrameNeeded here, on the receiving side, as a request from the pipe would.
+    /// </summary>
+    public void RenderNextFrame()
+    {
+        InvokeRenderNextFrameNeeded();
+    }
+
+    /// <summary>
+    /// Raises RenderNextFrameNeededWithTime here, on the receiving side, with the given frame time.
+    /// </summary>
+    /// <param name="frameTime">The time of the frame to render.</param>
+    public void RenderNextFrame(DateTime frameTime)
+    {
+        InvokeRenderNextFrameNeededWithTime(new FrameTimeEventArgs(frameTime));
+    }
 
     /// <summary>
     /// Closes the named pipe and disposes it.
