@@ -206,7 +206,8 @@ namespace Lantedor.Media.IPC
 
         void OnDataReceivedFromClient(IAsyncResult ar)
         {
-            // Starts true and turns false only on an exception, which stops the loop.
+            // Starts true and turns false on an exception or at the end of the stream, which
+            // stops the loop.
             bool isReadSucceded = true;
             NamedPipeClientStream stream = ar.AsyncState as NamedPipeClientStream;
             if (stream == null)
@@ -217,10 +218,11 @@ namespace Lantedor.Media.IPC
             try
             {
                 int numberOfBytesRead = stream.EndRead(ar);
-                if (numberOfBytesRead > 0)
+                // A zero-byte read is the end of the stream: the server has gone.
+                isReadSucceded = numberOfBytesRead > 0;
+                if (isReadSucceded)
                 {
-                    // Only exactly 1 means ready; 0 or any other value clears the flag, and a
-                    // zero-byte read leaves it unchanged.
+                    // Only exactly 1 means ready; 0 or any other value clears the flag.
                     m_readyToRender = m_latestReceivedBytes[0] == 1;
                 }
             }

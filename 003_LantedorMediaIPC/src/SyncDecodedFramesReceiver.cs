@@ -456,12 +456,17 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
                 // Check if the client has been taken away (maybe he got killed) and the pipe is closing
                 if (m_receiverServerStream.IsConnected)
                 {
-                    // Blocks until data arrives, and a zero-byte read raises no event.
+                    // Blocks until data arrives. A zero-byte read is the end of the stream: the
+                    // client has gone, so it raises no event and waits as for a disconnected pipe.
                     var numberRead = m_receiverServerStream.Read(m_latestReceivedBytes, 0, m_receiveSize);
 
                     if (numberRead > 0)
                     {
                         m_readBytesDelegate();
+                    }
+                    else
+                    {
+                        Thread.Sleep(100);
                     }
                 }
                 else

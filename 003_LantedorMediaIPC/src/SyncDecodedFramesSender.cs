@@ -379,10 +379,14 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
             // If the peer disconnects, the loop ends quietly without flagging a fatal error.
             while (!m_isDisposed && m_receiverClientStream.IsConnected)
             {
-                // ReadByte blocks for the next byte. Any value other than 1, including -1 at end
-                // of stream, clears the flag.
+                // ReadByte blocks for the next byte. Any value other than 1 clears the flag, and
+                // -1, the end of the stream, means the peer has gone.
                 var result = m_receiverClientStream.ReadByte();
                 m_readyToRender = result == 1;
+                if (result == -1)
+                {
+                    break;
+                }
             }
         }
         catch (ThreadAbortException)

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 // Tests one at a time: the pipes accept their clients on the thread pool, which parallel tests slow down.
@@ -88,6 +90,37 @@ namespace Lantedor.Media.IPC.Tests
                 request();
                 Assert.True(requested.WaitOne(10000), "the receiver raised no second request");
                 Assert.Equal(2, requests);
+            }
+        }
+
+        /// <summary>
+        /// In a process of its own, since the test host outlives an unhandled exception on a pool thread where a
+        /// program would end.
+        /// </summary>
+        [Fact]
+        public async Task AsyncSender_WhenItsReceiverHasGone_LivesOnAndStillAnswers()
+        {
+            string name = NewPipeName();
+            IRenderingCoordinator receiver = RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.In,
+                InterProcessCoordinatorType.NamedPipeAsync, name, false);
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lantedor.Media.IPC.Tests.exe") + "\" " + name);
+            info.UseShellExecute = false;
+            info.RedirectStandardInput = true;
+            info.RedirectStandardOutput = true;
+            using (Process sender = Process.Start(info))
+            {
+                Task<string> line = sender.StandardOutput.ReadLineAsync();
+                for (int i = 0; await Task.WhenAny(line, Task.Delay(500)) != line; i++)
+                {
+                    Assert.True(i < 40, "the ready flag never reached the sender");
+                    receiver.IsReadyToRender = true;
+                }
+                receiver.Dispose();
+                sender.StandardInput.WriteLine();
+
+                Assert.True(sender.WaitForExit(10000), "the sender did not end");
+                Assert.Equal(0, sender.ExitCode);
+                Assert.Equal("answered", sender.StandardOutput.ReadLine());
             }
         }
 
