@@ -53,7 +53,7 @@ namespace LantedorPlugin.Tests
             // The span starts inside the directory file's recording: replay starts at the span's start.
             var inside = new DateTime(2024, 1, 1, 8, 30, 0, DateTimeKind.Utc);
             Assert.Equal(PlayResult.PlayResult_Success, api.ReplayVideo(IntPtr.Zero, entrance, inside, inside.AddHours(1), player));
-            Assert.Equal(inside, player.LastRenderedFrameTime);
+            Assert.InRange(player.LastRenderedFrameTime, inside, inside.AddSeconds(5));
 
             Assert.Equal(PlayResult.PlayResult_NoReplayVideo, api.ReplayVideo(IntPtr.Zero, entrance, now.AddHours(-3), now.AddHours(-2), player));
         }

@@ -1,7 +1,9 @@
 /*
  * Stands in for the SDK's media player, which shows a camera's live or recorded video. It shows nothing: it
- * keeps where it plays. Archive playback lists the camera's recorded ranges; an export writes the parts of them
- * that fall in a span to a file. It is a DispatcherObject that converts to the UIElement an ElementHost shows, and
+ * keeps a play clock. Live, the frame time is the current time; in the archive it moves from where playback
+ * started or was sought, at 1, 2, 4 or 8 times (PlaySpeed), forward after ResumePlaying, backward after Rewind,
+ * not at all while paused, and wraps within the loop range while one is set. Archive playback lists the camera's
+ * recorded ranges; an export writes the parts of them that fall in a span to a file. It is a DispatcherObject that converts to the UIElement an ElementHost shows, and
  * derives from no UIElement, so that code naming it still loads where WPF does not run (Mono).
  */
 using System;
@@ -20,18 +22,57 @@ namespace Lantedor.Sdk.Media
     {
         private Camera _camera;
         private bool _isArchive;
+        private bool _isLive;
+        private PlaySpeed _playSpeed;
 
-        public MediaPlayer()
+        /// <summary>
+        /// The archive's frame time when the clock was last set, the current time then, and the way it moves
+        /// since: 1 forward, -1 backward, 0 paused.
+        /// </summary>
+        private DateTime _clockFrameTime = DateTime.MinValue;
+        private DateTime _clockSetAt;
+        private int _direction;
+
+        private DateTime? _loopStart;
+        private DateTime? _loopEnd;
+
+        public PlaySpeed PlaySpeed
         {
-            LastRenderedFrameTime = DateTime.MinValue;
+            get { return _playSpeed; }
+            set
+            {
+                SetClock(LastRenderedFrameTime, _direction);
+                _playSpeed = value;
+            }
         }
-
-        public PlaySpeed PlaySpeed { get; set; }
 
         /// <summary>
         /// DateTime.MinValue until a frame is shown.
         /// </summary>
-        public DateTime LastRenderedFrameTime { get; private set; }
+        public DateTime LastRenderedFrameTime
+        {
+            get
+            {
+                if (_isLive)
+                {
+                    return DateTime.UtcNow;
+                }
+                if (!_isArchive)
+                {
+                    return _clockFrameTime;
+                }
+
+                // The speeds are 1, 2, 4 and 8 times, in the enumeration's order.
+                long played = (DateTime.UtcNow - _clockSetAt).Ticks * _direction * (1 << (int)_playSpeed);
+                DateTime time = _clockFrameTime.AddTicks(played);
+                if (_loopStart.HasValue && _loopEnd > _loopStart)
+                {
+                    long length = (_loopEnd.Value - _loopStart.Value).Ticks;
+                    time = _loopStart.Value.AddTicks(((time - _loopStart.Value).Ticks % length + length) % length);
+                }
+                return time;
+            }
+        }
 
         /// <summary>
         /// The camera's recorded ranges while it plays its archive, else none.
@@ -49,38 +90,55 @@ namespace Lantedor.Sdk.Media
         public void PlayLive()
         {
             _isArchive = false;
-            LastRenderedFrameTime = DateTime.UtcNow;
+            _isLive = true;
         }
 
         public void PlayArchive(DateTime startTime)
         {
             _isArchive = true;
-            LastRenderedFrameTime = startTime;
+            _isLive = false;
+            SetClock(startTime, 1);
         }
 
         public void SetLoopRange(DateTime startTime, DateTime endTime)
         {
+            SetClock(LastRenderedFrameTime, _direction);
+            _loopStart = startTime;
+            _loopEnd = endTime;
         }
 
         public void RemoveLoop()
         {
+            SetClock(LastRenderedFrameTime, _direction);
+            _loopStart = null;
+            _loopEnd = null;
         }
 
         public void Seek(DateTime time)
         {
-            LastRenderedFrameTime = time;
+            SetClock(time, _direction);
         }
 
         public void Rewind()
         {
+            SetClock(LastRenderedFrameTime, -1);
         }
 
         public void Pause()
         {
+            SetClock(LastRenderedFrameTime, 0);
         }
 
         public void ResumePlaying()
         {
+            SetClock(LastRenderedFrameTime, 1);
+        }
+
+        private void SetClock(DateTime frameTime, int direction)
+        {
+            _clockFrameTime = frameTime;
+            _clockSetAt = DateTime.UtcNow;
+            _direction = direction;
         }
 
         /// <summary>
@@ -98,6 +156,9 @@ namespace Lantedor.Sdk.Media
 
         public void Stop()
         {
+            SetClock(LastRenderedFrameTime, 0);
+            _isArchive = false;
+            _isLive = false;
             _camera = null;
         }
 

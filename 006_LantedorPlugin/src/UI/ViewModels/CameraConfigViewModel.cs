@@ -172,7 +172,7 @@ namespace LantedorPlugin.UI.ViewModels
         private void VideoControlViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Update IsPtzEnabled view model based on Video control view model value.
-            if (e.PropertyName == "IsPTZEnabled")
+            if (e.PropertyName == "IsPtzEnabled")
             {
                 // Re-raised under this view model's own name so bindings re-read IsPtzEnabled from
                 // the shared model.
