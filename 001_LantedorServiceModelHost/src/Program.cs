@@ -69,7 +69,11 @@ namespace Lantedor.ServiceModel.Host
 
                         s_logger.TraceInformation("Advise from ({0}) to ({1}) done. Waiting for exit.", currentProcessId, mainProcessId);
 
-                        while (!mainProcess.HasExited) { System.Threading.Thread.Sleep(200); } // WaitForExit() returns at once under Mono for a process that is not a child.
+                        // WaitForExit() returns at once under Mono for a process that is not a child.
+                        while (!mainProcess.HasExited)
+                        {
+                            System.Threading.Thread.Sleep(200);
+                        }
                         // Detached before exit so an exception during shutdown causes no fatal log
                         // or dump.
                         AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;

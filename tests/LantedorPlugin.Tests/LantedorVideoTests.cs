@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Lantedor.Sdk.Entities;
@@ -10,29 +9,24 @@ using Xunit;
 namespace LantedorPlugin.Tests
 {
     /// <summary>
-    /// The host's calls through the plug-in's start, with a licence file the licensing stand-in opens.
+    /// The host's calls through the plug-in's start.
     /// </summary>
-    public class LantedorVideoTests : IDisposable
+    public class LantedorVideoTests
     {
-        private readonly string _licenceFile = Path.GetTempFileName();
-        private readonly LantedorVideo _plugin;
-
-        public LantedorVideoTests()
-        {
-            _plugin = new LantedorVideo(_licenceFile, "password");
-        }
-
-        public void Dispose()
-        {
-            _plugin.Dispose();
-            File.Delete(_licenceFile);
-        }
-
         [Fact]
-        public void DiscoveryGivesTheServersCameras()
+        public void DiscoveryGivesOneNodePerCameraOfTheServer()
         {
-            XDocument nodes = _plugin.DiscoverCameras(new XDocument(TestServer.Xml()));
-            Assert.Equal(new[] { "Entrance", "Car park" }, nodes.Descendants(CameraModel.XML_ROOT).Select(c => (string)c.Element("name")));
+            XElement cameras = TestServer.Plugin.DiscoverCameras(new XDocument(TestServer.Xml())).Root.Element("node").Element("children");
+
+            Assert.Equal(new[] { "Entrance", "Car park" }, cameras.Elements("node").Select(n => (string)n.Element("name")));
+            CameraModel carPark = CameraModel.Parse(cameras.Elements("node").Last().Element("configuration").Element(CameraModel.XML_ROOT));
+            Assert.Equal(2, carPark.LogicalId);
+            Assert.True(carPark.IsPtzEnabled);
+            Assert.Equal("localhost", carPark.Server.HostOrIP);
+
+            // No server answers on another port: the collection node comes without children.
+            XElement none = TestServer.Plugin.DiscoverCameras(new XDocument(TestServer.Xml(port: "5501"))).Root.Element("node");
+            Assert.Null(none.Element("children"));
         }
 
         [Fact]
@@ -40,12 +34,12 @@ namespace LantedorPlugin.Tests
         {
             XDocument carPark = TestServer.Camera("Car park").ToXmlDocument();
 
-            Assert.True(_plugin.RunAction(GotoPresetAction.GeneratePresetActionXml(6), carPark));
+            Assert.True(TestServer.Plugin.RunAction(GotoPresetAction.GeneratePresetActionXml(6), carPark));
             CameraModel camera = CameraModel.Parse(carPark);
             Assert.Equal(6, ((Camera)camera.Server.NVR.GetEntity(new Guid(camera.DeviceId))).CurrentPreset);
 
             // An action of no known type runs nothing.
-            Assert.False(_plugin.RunAction(XDocument.Parse("<action><actiontype>9</actiontype></action>"), carPark));
+            Assert.False(TestServer.Plugin.RunAction(XDocument.Parse("<action><actiontype>9</actiontype></action>"), carPark));
         }
     }
 }

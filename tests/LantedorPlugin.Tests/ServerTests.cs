@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Threading;
 using System.Xml.Linq;
 using LantedorPlugin.Models;
@@ -13,11 +12,11 @@ namespace LantedorPlugin.Tests
         public void ServerXmlValidatesAGoodElementAndRefusesAPortThatIsNotANumber()
         {
             string error;
-            Assert.True(ServerModel.Validate(TestServer.Xml(), out error));
+            Assert.True(TestServer.Plugin.ValidateServer(new XDocument(TestServer.Xml()), out error));
             Assert.Equal("", error);
             Assert.Equal("localhost:5500", ServerModel.Parse(TestServer.Xml()).HostAndPort);
 
-            Assert.False(ServerModel.Validate(TestServer.Xml(port: "fifty"), out error));
+            Assert.False(TestServer.Plugin.ValidateServer(new XDocument(TestServer.Xml(port: "fifty")), out error));
             Assert.Equal("Unexpected situation was happened during parsing a server config.", error);
         }
 
@@ -26,7 +25,7 @@ namespace LantedorPlugin.Tests
         [InlineData("wrong", "Failed To Connect")]
         public void TestConnectionLogsOnWithThePageSettings(string password, string result)
         {
-            using (var viewModel = new ServerConfigViewModel(new XDocument(TestServer.Xml(password))))
+            using (ServerConfigViewModel viewModel = TestServer.Plugin.CreateServerConfig(new XDocument(TestServer.Xml(password))))
             {
                 viewModel.TestConnectionCommand.Execute(null);
 
@@ -34,23 +33,6 @@ namespace LantedorPlugin.Tests
                                                      && viewModel.TestResult != "Testing ...", 10000));
                 Assert.Equal(result, viewModel.TestResult);
             }
-        }
-
-        [Fact]
-        public void DiscoveryGivesOneNodePerCameraOfTheServer()
-        {
-            var api = new LantedorApiWrapper();
-            XElement cameras = api.DiscoverDescendents(ServerModel.Parse(TestServer.Xml())).Root.Element("node").Element("children");
-
-            Assert.Equal(new[] { "Entrance", "Car park" }, cameras.Elements("node").Select(n => (string)n.Element("name")));
-            CameraModel carPark = CameraModel.Parse(cameras.Elements("node").Last().Element("configuration").Element("camera"));
-            Assert.Equal(2, carPark.LogicalId);
-            Assert.True(carPark.IsPtzEnabled);
-            Assert.Equal("localhost", carPark.Server.HostOrIP);
-
-            // No server answers on another port: the collection node comes without children.
-            XElement none = api.DiscoverDescendents(ServerModel.Parse(TestServer.Xml(port: "5501"))).Root.Element("node");
-            Assert.Null(none.Element("children"));
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using LantedorPlugin;
@@ -10,13 +12,18 @@ using Xunit;
 namespace LantedorPlugin.Tests
 {
     /// <summary>
-    /// The server of the SDK stand-in's directory file (LantedorDirectory.xml): localhost:5500, user admin.
+    /// The server of the SDK stand-in's directory file (LantedorDirectory.xml): localhost:5500, user admin, reached
+    /// through the plug-in, started as the host starts it, with a licence file the licensing stand-in opens.
     /// </summary>
     internal static class TestServer
     {
+        public static readonly LantedorVideo Plugin;
+
         static TestServer()
         {
-            ServerModel.InitializeEngineDictionary();
+            string licenceFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LantedorPlugin.Tests.lic");
+            File.WriteAllText(licenceFile, "");
+            Plugin = new LantedorVideo(licenceFile, "password");
         }
 
         public static XElement Xml(string password = "admin", string port = "5500")
@@ -34,7 +41,7 @@ namespace LantedorPlugin.Tests
         /// </summary>
         public static CameraModel Camera(string name)
         {
-            XDocument nodes = new LantedorApiWrapper().DiscoverDescendents(ServerModel.Parse(Xml()));
+            XDocument nodes = Plugin.DiscoverCameras(new XDocument(Xml()));
             XElement node = nodes.Descendants("node").Single(n => (string)n.Element("name") == name);
             return CameraModel.Parse(node.Element("configuration").Element(CameraModel.XML_ROOT));
         }

@@ -37,11 +37,6 @@ namespace Lantedor.Threading
             m_setHere = true;
         }
 
-        public void Reset()
-        {
-            File.Delete(m_path);
-        }
-
         /// <summary>
         /// Waits until the event is set, or the time is up (Timeout.Infinite waits for ever).
         /// </summary>
