@@ -23,9 +23,9 @@ namespace Lantedor.Media.IPC.Tests
         /// server pipe before it has accepted its client must end before the next one begins, or the
         /// stream stays locked: hence one try every half second.
         /// </summary>
-        private static void WaitUntilSenderIsReady(IRenderingCoordinator receiver, IRenderingCoordinator sender)
+        private static void WaitUntilSenderIsReady(IRenderingCoordinator receiver, Func<bool> senderIsReady)
         {
-            for (int i = 0; !sender.IsReadyToRender; i++)
+            for (int i = 0; !senderIsReady(); i++)
             {
                 Assert.True(i < 500, "the ready flag never reached the sender");
                 if (i % 25 == 0)
@@ -76,7 +76,7 @@ namespace Lantedor.Media.IPC.Tests
                     }
                 };
 
-                WaitUntilSenderIsReady(receiver, sender);
+                WaitUntilSenderIsReady(receiver, () => sender.IsReadyToRender);
                 request();
                 Assert.True(requested.WaitOne(10000), "the receiver raised no request");
                 Assert.Equal(withTime ? frameTime : default(DateTime), receivedTime);
@@ -86,7 +86,7 @@ namespace Lantedor.Media.IPC.Tests
                 request();
                 Assert.False(requested.WaitOne(300));
 
-                WaitUntilSenderIsReady(receiver, sender);
+                WaitUntilSenderIsReady(receiver, () => sender.IsReadyToRender);
                 request();
                 Assert.True(requested.WaitOne(10000), "the receiver raised no second request");
                 Assert.Equal(2, requests);
@@ -110,11 +110,8 @@ namespace Lantedor.Media.IPC.Tests
             using (Process sender = Process.Start(info))
             {
                 Task<string> line = sender.StandardOutput.ReadLineAsync();
-                for (int i = 0; await Task.WhenAny(line, Task.Delay(500)) != line; i++)
-                {
-                    Assert.True(i < 40, "the ready flag never reached the sender");
-                    receiver.IsReadyToRender = true;
-                }
+                WaitUntilSenderIsReady(receiver, () => line.IsCompleted);
+                Assert.Equal("ready", await line);
                 receiver.Dispose();
                 sender.StandardInput.WriteLine();
 
