@@ -3,8 +3,9 @@
  * keeps a play clock. Live, the frame time is the current time; in the archive it moves from where playback
  * started or was sought, at 1, 2, 4 or 8 times (PlaySpeed), forward after ResumePlaying, backward after Rewind,
  * not at all while paused, and wraps within the loop range while one is set. Archive playback lists the camera's
- * recorded ranges; an export writes the parts of them that fall in a span to a file. It is a DispatcherObject that converts to the UIElement an ElementHost shows, and
- * derives from no UIElement, so that code naming it still loads where WPF does not run (Mono).
+ * recorded ranges; an export writes the parts of them that fall in a span to a file. It is a DispatcherObject that
+ * converts to the UIElement an ElementHost shows, and derives from no UIElement, so that code naming it still loads
+ * where WPF does not run (Mono).
  */
 using System;
 using System.Collections.Generic;
