@@ -56,7 +56,7 @@ namespace Lantedor.ServiceModel.Host
                     BridgeController.RegisterBridge(serviceDomainId, assemblyPath, eventId, mainProcessId);
 
                     // Throws if the parent has already exited, which lands in the catch below and
-                    // ends with exit code 0.
+                    // ends with exit code -1.
                     Process mainProcess = Process.GetProcessById(mainProcessId);
 
                     using (var serviceDomainReadyEvent = new ManualResetNamedEvent(false, eventId, true))
@@ -86,6 +86,7 @@ namespace Lantedor.ServiceModel.Host
                 catch (Exception ex)
                 {
                     s_logger.TraceError(ex.ToString());
+                    return -1;
                 }
             }
             else

@@ -58,7 +58,7 @@ namespace Lantedor.ServiceModel.Host.Tests
         }
 
         [Fact]
-        public void Host_WithoutBridgeDll_LogsAndExitsWithZero_WithoutSignalling()
+        public void Host_WithoutBridgeDll_LogsAndExitsWithMinusOne_WithoutSignalling()
         {
             string emptyFolder = Path.Combine(Path.GetTempPath(), "hosttest" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(emptyFolder);
@@ -68,7 +68,7 @@ namespace Lantedor.ServiceModel.Host.Tests
             {
                 string log = host.StandardError.ReadToEnd();
                 host.WaitForExit();
-                Assert.Equal(0, host.ExitCode);
+                Assert.Equal(-1, (sbyte)host.ExitCode);
                 Assert.Contains("Lantedor.ServiceModel.Publishing.dll", log);
                 Assert.Contains("ERROR", log);
                 Assert.False(ready.WaitOne(0));
