@@ -80,19 +80,29 @@ namespace Lantedor.Media.Rendering
 
             if (m_map == IntPtr.Zero)
             {
+                // No instance is left to dispose, so the section is closed here.
+                CloseHandle(m_section);
                 throw new Exception("Could not initialize memory map for rendering.");
             }
 
             // The bitmap is built over the section handle with a stride of width * 4 bytes, which
             // is 2,560 for a width of 640, so content written through Map is shown after
-            // Invalidate is called.
-            m_interopBitmap = Imaging.CreateBitmapSourceFromMemorySection(
-                    Section,
-                    size.Width,
-                    size.Height,
-                    PixelFormats.Bgr32,
-                    size.Width * BytesPerPixel,
-                    0) as InteropBitmap;
+            // Invalidate is called. If that throws, the view and the section are released first.
+            try
+            {
+                m_interopBitmap = Imaging.CreateBitmapSourceFromMemorySection(
+                        Section,
+                        size.Width,
+                        size.Height,
+                        PixelFormats.Bgr32,
+                        size.Width * BytesPerPixel,
+                        0) as InteropBitmap;
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         #endregion

@@ -45,12 +45,6 @@ namespace Lantedor.Media.Rendering
         private static readonly Duration LockTimeoutDurationForOmnicast = new Duration(LockTimeoutOmnicastRendering);
 
         /// <summary>
-        /// Set by the thread waiting in the raw-pointer path when its 500 ms wait runs out;
-        /// volatile so the dispatcher thread reads the current value.
-        /// </summary>
-        private volatile bool m_exitAsynch;
-
-        /// <summary>
         /// Gets the memory as <see cref="WriteableBitmapMemory"/>.
         /// </summary>
         private WriteableBitmapMemory WriteableBitmapMemory
@@ -106,9 +100,12 @@ namespace Lantedor.Media.Rendering
                         if (!CropDimension.IsEmpty())
                         {
                             // The crop rectangle comes from the clip geometry bounds, cut to whole
-                            // pixels of the already resized image.
+                            // pixels of the already resized image; the crop is a new bitmap, so the
+                            // uncropped one is disposed.
                             RectangleGeometry geometry = GetAbsoluteClipGeometry();
-                            result = result.Crop(new Rectangle((int)geometry.Bounds.X, (int)geometry.Bounds.Y, (int)geometry.Bounds.Width, (int)geometry.Bounds.Height));
+                            Bitmap uncropped = result;
+                            result = uncropped.Crop(new Rectangle((int)geometry.Bounds.X, (int)geometry.Bounds.Y, (int)geometry.Bounds.Width, (int)geometry.Bounds.Height));
+                            uncropped.Dispose();
                         }
 
                         bitmap.Dispose();
@@ -200,28 +197,36 @@ namespace Lantedor.Media.Rendering
                                 // Abort rendering if it is not at the right size, wait for next call back with the right size
                                 if (!(frameBuffer.VideoFrame.Size.Width == RawVideoSize.Width && frameBuffer.VideoFrame.Size.Height == RawVideoSize.Height))
                                 {
+                                    WriteableBitmapMemory.WriteableBitmap.Unlock();
                                     IsLastFrameRendered = true;
                                     return;
                                 }
 
-                                // ARGB32 frames are copied straight into the buffer; every other
-                                // format is treated as YUV and colour-converted.
-                                if (frameBuffer.VideoFrame.Format == VideoFrameFormat.ARGB32)
+                                try
                                 {
-                                    RenderRgb(frameBuffer);
+                                    // ARGB32 frames are copied straight into the buffer; every other
+                                    // format is treated as YUV and colour-converted.
+                                    if (frameBuffer.VideoFrame.Format == VideoFrameFormat.ARGB32)
+                                    {
+                                        RenderRgb(frameBuffer);
+                                    }
+                                    else
+                                    {
+                                        var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
+
+                                        ConvertToRgb(frameBuffer, yuvFrame);
+                                    }
+
+                                    // The dirty rectangle must be added before Unlock so WPF picks up
+                                    // the new pixels.
+                                    WriteableBitmapMemory.WriteableBitmap.AddDirtyRect(WriteableBitmapMemory.RefreshRectangle);
                                 }
-                                else
+                                finally
                                 {
-                                    var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
-
-                                    ConvertToRgb(frameBuffer, yuvFrame);
+                                    // Unlocked also when the conversion throws, so the bitmap is
+                                    // not left locked.
+                                    WriteableBitmapMemory.WriteableBitmap.Unlock();
                                 }
-
-                                // The dirty rectangle must be added before Unlock so WPF picks up
-                                // the new pixels.
-                                WriteableBitmapMemory.WriteableBitmap.AddDirtyRect(WriteableBitmapMemory.RefreshRectangle);
-
-                                WriteableBitmapMemory.WriteableBitmap.Unlock();
 
                                 InternalSetAdditionnalRenderingSurfaceSource();
                             }
@@ -299,9 +304,9 @@ namespace Lantedor.Media.Rendering
         /// <returns>True if successful.</returns>
         protected override unsafe bool WriteToRenderingSurface(byte* pictureData, int dataSize, int width, int height)
         {
-            // The flag is cleared for this call before any work is queued; the wait below sets it
-            // again if the dispatcher does not finish in time.
-            m_exitAsynch = false;
+            // This call's own flag, set by the wait below if the dispatcher does not finish in
+            // time; an action left over from an earlier call reads that call's flag, not this one.
+            bool exitAsynch = false;
             IsLastFrameRendered = false;
             // Reset before queueing, so the wait below is released only by this call's action.
             FrameFinishedRenderingEvent.Reset();
@@ -319,7 +324,7 @@ namespace Lantedor.Media.Rendering
                         return;
                     }
 
-                    if (FrameFinishedRenderingEvent == null || m_exitAsynch)
+                    if (FrameFinishedRenderingEvent == null || exitAsynch)
                     {
                         IsLastFrameRendered = true;
                         return;
@@ -354,13 +359,13 @@ namespace Lantedor.Media.Rendering
                                     if (invokeEvent)
                                     {
                                         // If rendering is requested to exit, or if the bitmap cannot be locked, abort rendering of this frame
-                                        if (m_exitAsynch || !WriteableBitmapMemory.WriteableBitmap.TryLock(LockTimeoutDurationForOmnicast))
+                                        if (exitAsynch || !WriteableBitmapMemory.WriteableBitmap.TryLock(LockTimeoutDurationForOmnicast))
                                         {
                                             IsLastFrameRendered = true;
                                             return;
                                         }
                                     }
-                                    else if (m_exitAsynch || !WriteableBitmapMemory.WriteableBitmap.TryLock(LockTimeoutDuration))
+                                    else if (exitAsynch || !WriteableBitmapMemory.WriteableBitmap.TryLock(LockTimeoutDuration))
                                     {
                                         IsLastFrameRendered = true;
                                         return;
@@ -369,6 +374,7 @@ namespace Lantedor.Media.Rendering
                                     // Abort rendering if it is not at the right size, wait for next call back with the right size
                                     if (!(width == RawVideoSize.Width && height == RawVideoSize.Height))
                                     {
+                                        WriteableBitmapMemory.WriteableBitmap.Unlock();
                                         IsLastFrameRendered = true;
                                         return;
                                     }
@@ -376,9 +382,10 @@ namespace Lantedor.Media.Rendering
                                     // WriteableBitmap.AddDirtyRect, must be included in Lock/Unlock.
                                     try
                                     {
-                                        // The copy length is the memory's FrameSizeInBytes, taken
-                                        // from the bitmap size rather than from dataSize.
-                                        Utilities.CopyMemory(WriteableBitmapMemory.WriteableBitmap.BackBuffer, new IntPtr(pictureData), RenderingMemory.FrameSizeInBytes);
+                                        // The copy length is the smaller of dataSize and the memory's
+                                        // FrameSizeInBytes, so it reads no further than the caller's
+                                        // buffer and writes no further than the back buffer.
+                                        Utilities.CopyMemory(WriteableBitmapMemory.WriteableBitmap.BackBuffer, new IntPtr(pictureData), Math.Min(dataSize, RenderingMemory.FrameSizeInBytes));
                                     }
                                     catch (Exception)
                                     {
@@ -405,8 +412,16 @@ namespace Lantedor.Media.Rendering
                     finally
                     {
                         // Sets the event on every path inside this try, including the early
-                        // returns, so the waiting caller is released.
-                        FrameFinishedRenderingEvent.Set();
+                        // returns, so the waiting caller is released; but not once that caller has
+                        // given up, as the event then belongs to its next call. Under MemoryLock,
+                        // so the caller cannot give up between the check and the Set.
+                        lock (MemoryLock)
+                        {
+                            if (!exitAsynch)
+                            {
+                                FrameFinishedRenderingEvent.Set();
+                            }
+                        }
                     }
 
                     // Raise FirstFrameReceived event when rendering thread has finish rendering and his bitmap is not locked. We don't want to lock the user thread! 
@@ -431,7 +446,7 @@ namespace Lantedor.Media.Rendering
                 {
                     // Set under MemoryLock so it cannot change while a running action holds the
                     // lock; a later action reads it and returns without copying.
-                    m_exitAsynch = true;
+                    exitAsynch = true;
                 }
 
                 return true;

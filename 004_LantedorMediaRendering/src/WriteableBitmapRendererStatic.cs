@@ -118,11 +118,6 @@ namespace Lantedor.Media.Rendering
 		/// </summary>
 		private System.Drawing.Rectangle? m_currentViewWindow;
 
-		/// <summary>
-		/// Set when the RGB producer gives up waiting, telling a still-queued callback not to read
-		/// the caller's pixel pointer.
-		/// </summary>
-		private volatile bool m_exitAsynch;
 		private Image m_imageRendering;
 		private bool m_isDisposed;
 		private bool m_isInitializing;
@@ -137,8 +132,9 @@ namespace Lantedor.Media.Rendering
 		/// </summary>
 		private volatile bool m_lastFrameRendered;
 		/// <summary>
-		/// Starts signalled and is signalled again when an RGB frame's UI callback finishes;
-		/// Dispose nulls it, and callbacks treat null as the disposed marker.
+		/// Starts signalled and is signalled again when an RGB frame's UI callback finishes while
+		/// its producer still waits; Dispose nulls it, and callbacks treat null as the disposed
+		/// marker.
 		/// </summary>
 		private ManualResetEvent m_frameFinishedRendering = new ManualResetEvent(true);
 		/// <summary>
@@ -296,7 +292,7 @@ namespace Lantedor.Media.Rendering
 
 			// This call blocks until the UI thread has copied the pixels or one second passes, so
 			// pictureData must stay valid until it returns.
-			return WriteToWriteableBitmap(pictureData);
+			return WriteToWriteableBitmap(pictureData, dataSize);
 		}
 
 
@@ -711,7 +707,7 @@ namespace Lantedor.Media.Rendering
 			
 			// we do not want to stop this function 
 			// if we have to initialize the bitmapmemory
-			if (m_videoSizeInUi.Width == 0 || m_videoSizeInUi.Height == 0 && m_additionnalRenderingSurfaces.Count == 0)
+			if ((m_videoSizeInUi.Width == 0 || m_videoSizeInUi.Height == 0) && m_additionnalRenderingSurfaces.Count == 0)
 			{
 				stopsExecution = true;
 				return true;
@@ -861,7 +857,13 @@ namespace Lantedor.Media.Rendering
 					// the frame.
 					if(m_frameFinishedRendering == null) return; // Renderer has been disposed
 
-					if (!m_isRendering) return;
+					// A skipped frame reopens the gate too, so frames are taken again once
+					// rendering is enabled.
+					if (!m_isRendering)
+					{
+						m_lastFrameRendered = true;
+						return;
+					}
 
 					// A rendered frame shows a panel that DisableRendering hid.
 					if (m_renderToContainer.Visibility == Visibility.Hidden)
@@ -891,32 +893,41 @@ namespace Lantedor.Media.Rendering
 								m_lastFrameRendered = true;
 								return;
 							}
-							var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
-							int minByteBytes;
 							try
 							{
-							    // The destination size is width * height * 4 bytes; a 640x480
-							    // frame gives 1,228,800.
-							    minByteBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
-							    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
-															, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
-															, frameBuffer.VideoFrame.Size.Width
-															, frameBuffer.VideoFrame.Size.Height
-                                                            , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, minByteBytes);
+								var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
+								int minByteBytes;
+								try
+								{
+								    // The destination size is width * height * 4 bytes; a 640x480
+								    // frame gives 1,228,800.
+								    minByteBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
+								    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
+																, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
+																, frameBuffer.VideoFrame.Size.Width
+																, frameBuffer.VideoFrame.Size.Height
+                                                                , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, minByteBytes);
+								}
+								catch (AccessViolationException)
+								{
+								    //if asmLut fails, the frame is skipped.
+								    //Note this can happen when resizing our view frequently.
+								    m_lastFrameRendered = true;
+								    return;
+								}
+								int widthToUpdate = 0;
+								int heightToUpdate = 0;
+								// The dirty rectangle covers the frame from the top-left corner, so
+								// WPF redraws exactly the pixels just written.
+								var refreshRectangle = new Int32Rect(widthToUpdate, heightToUpdate, frameBuffer.VideoFrame.Size.Width, frameBuffer.VideoFrame.Size.Height);
+								m_memory.WriteableBitmap.AddDirtyRect(refreshRectangle);
 							}
-							catch (AccessViolationException)
+							finally
 							{
-							    //if asmLut fails, the frame is skipped.
-							    //Note this can happen when resizing our view frequently.
+								// Unlocked also when the conversion or the dirty rectangle throws, so the
+								// bitmap is not left locked.
+								m_memory.WriteableBitmap.Unlock();
 							}
-							int widthToUpdate = 0;
-							int heightToUpdate = 0;
-							// The dirty rectangle covers the frame from the top-left corner, so
-							// WPF redraws exactly the pixels just written.
-							var refreshRectangle = new Int32Rect(widthToUpdate, heightToUpdate, frameBuffer.VideoFrame.Size.Width, frameBuffer.VideoFrame.Size.Height);
-							m_memory.WriteableBitmap.AddDirtyRect(refreshRectangle);
-							
-							m_memory.WriteableBitmap.Unlock();
 
 							// Mirror surfaces are pointed at the bitmap on every frame, so a
 							// surface registered while frames are running picks it up without a
@@ -958,11 +969,12 @@ namespace Lantedor.Media.Rendering
 			return true;
         }
 
-		private unsafe bool WriteToWriteableBitmap( byte* pictureData )
+		private unsafe bool WriteToWriteableBitmap( byte* pictureData, int dataSize )
 		{
-			// The flags and event are reset before queueing, so the wait below blocks until this
-			// frame's callback signals it.
-			m_exitAsynch = false;
+			// The gate flag and event are reset before queueing, so the wait below blocks until this
+			// frame's callback signals it. exitAsynch is this frame's own: set once the producer stops
+			// waiting, it tells a still-queued callback not to read the caller's pixel pointer.
+			bool exitAsynch = false;
 			m_lastFrameRendered = false;
 			m_frameFinishedRendering.Reset();
 			// Captured by the callback so FirstFrameReceived can be raised after the lock is
@@ -975,13 +987,16 @@ namespace Lantedor.Media.Rendering
                         if (m_memory == null || m_memory.WriteableBitmap == null)
                         {
                             m_lastFrameRendered = true;
+                            // The waiting producer is freed at once, not after its one-second wait;
+                            // the event is null once the renderer is disposed.
+                            if (m_frameFinishedRendering != null) m_frameFinishedRendering.Set();
                             return;
                         }
 
-					    // m_exitAsynch means the producer has already stopped waiting and
+					    // exitAsynch means the producer has already stopped waiting and
 					    // returned, so the callback must not read its pixel pointer.
 					    if (m_frameFinishedRendering == null 
-						    || m_exitAsynch)
+						    || exitAsynch)
 						{
 							// Renderer has been disposed,
 							m_lastFrameRendered = true;
@@ -1009,7 +1024,7 @@ namespace Lantedor.Media.Rendering
 										// The timeout flag is checked again under the lock,
 										// because the producer may give up while the callback is
 										// waiting for m_lock.
-										if (m_exitAsynch
+										if (exitAsynch
 											|| !m_memory.WriteableBitmap.TryLock(LockTimeoutDurationForOmnicast))
 										{
 											m_lastFrameRendered = true;
@@ -1019,10 +1034,10 @@ namespace Lantedor.Media.Rendering
 										{
 											try
 											{
-												// Exactly FrameSizeInBytes are copied, so the
-												// caller's buffer must hold at least that many bytes
-												// whatever width and height it reported.
-												CopyUnManagedMemory(m_memory.WriteableBitmap.BackBuffer, new IntPtr(pictureData), m_memory.FrameSizeInBytes);
+												// The smaller of dataSize and FrameSizeInBytes is copied,
+												// so the copy reads no further than the caller's buffer and
+												// writes no further than the back buffer.
+												CopyUnManagedMemory(m_memory.WriteableBitmap.BackBuffer, new IntPtr(pictureData), Math.Min(dataSize, m_memory.FrameSizeInBytes));
 											}
 											catch (Exception)
 											{
@@ -1045,14 +1060,21 @@ namespace Lantedor.Media.Rendering
 										InternalSetAdditionnalRenderingSurfaceSource();
 									}
 								}
-								m_lastFrameRendered = true;
 							}
+							// Also when rendering is disabled, so the gate reopens for the frames after
+							// this one.
+							m_lastFrameRendered = true;
 						}
 						finally
 						{
 							// The event is set in a finally block, so once this try is reached the
-							// waiting producer is freed on every path.
-							m_frameFinishedRendering.Set();
+							// waiting producer is freed on every path; but not once the producer has
+							// given up, as the event then belongs to its next frame. Under m_lock, so
+							// the producer cannot give up between the check and the Set.
+							lock (m_lock)
+							{
+								if (!exitAsynch) m_frameFinishedRendering.Set();
+							}
 						}
 
 						// The event is raised outside m_lock, after the producer has been freed.
@@ -1068,16 +1090,15 @@ namespace Lantedor.Media.Rendering
 					}
 				}));
 
-			// block asynch writing to bitmap until ended 
-			if (!m_frameFinishedRendering.WaitOne(1000))
+			// block asynch writing to bitmap until ended, or until CancelCurrentFrameRendering
+			// frees this thread; either way the callback is then told not to read pictureData,
+			// which the caller may free once this returns.
+			m_frameFinishedRendering.WaitOne(1000);
+			lock (m_lock)
 			{
-				lock (m_lock)
-				{
-					m_exitAsynch = true;
-				}
-				// Returns true on both paths, whether the copy finished or timed out.
-				return true;
+				exitAsynch = true;
 			}
+			// Returns true whether the copy finished, timed out or was cancelled.
 			return true;
 		}
 
