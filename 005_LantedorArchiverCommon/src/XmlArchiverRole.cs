@@ -191,9 +191,8 @@ namespace Lantedor.Archiver.Common
 
             if (!(obj is XmlArchiverRole))
             {
-                // Any other type throws instead of returning false. Hash-based collections holding
-                // mixed types will raise this exception.
-                throw new InvalidCastException("The specified object is not of type XmlArchiverRole");
+                // Any other type is not equal.
+                return false;
             }
             // This calls the IEquatable overload. Here role is non-null because of the checks
             // above.
@@ -324,9 +323,9 @@ namespace Lantedor.Archiver.Common
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash mixes only the base hash and the Extensions hash, a subset of what Equals
-            // compares.
-            return base.GetHashCode() ^ Extensions.GetHashCode();
+            // The hash is the Extensions hash alone, a subset of what Equals compares, so equal
+            // roles hash alike.
+            return Extensions.GetHashCode();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace Lantedor.Archiver.Common
@@ -40,8 +41,8 @@ namespace Lantedor.Archiver.Common
                 if (ArchivingSpanBeginSerialize.Length > 0)
                 {
                     // DateTime.Parse on a 'Z' string returns local time, not UTC, and uses the
-                    // current culture. Unparseable text throws.
-                    return DateTime.Parse(ArchivingSpanBeginSerialize);
+                    // invariant culture. Unparseable text throws.
+                    return DateTime.Parse(ArchivingSpanBeginSerialize, CultureInfo.InvariantCulture);
                 }
 
                 return DateTime.MinValue;
@@ -50,7 +51,7 @@ namespace Lantedor.Archiver.Common
             {
                 // The value is converted to UTC before formatting. An Unspecified kind is treated
                 // as local by ToUniversalTime.
-                ArchivingSpanBeginSerialize = value.ToUniversalTime().ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'");
+                ArchivingSpanBeginSerialize = value.ToUniversalTime().ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'", CultureInfo.InvariantCulture);
             }
         }
 
@@ -65,7 +66,7 @@ namespace Lantedor.Archiver.Common
             {
                 if (ArchivingSpanEndSerialize.Length > 0)
                 {
-                    return DateTime.Parse(ArchivingSpanEndSerialize);
+                    return DateTime.Parse(ArchivingSpanEndSerialize, CultureInfo.InvariantCulture);
                 }
 
                 return DateTime.MinValue;
@@ -73,7 +74,7 @@ namespace Lantedor.Archiver.Common
             set
             {
                 // This uses the same UTC round trip as ArchivingSpanBegin.
-                ArchivingSpanEndSerialize = value.ToUniversalTime().ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'");
+                ArchivingSpanEndSerialize = value.ToUniversalTime().ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'", CultureInfo.InvariantCulture);
             }
         }
 

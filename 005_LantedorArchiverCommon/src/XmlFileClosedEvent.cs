@@ -5,8 +5,8 @@ using System.Xml.Linq;
 namespace Lantedor.Archiver.Common
 {
     /// <summary>
-    /// On serialization the fields are attributes F, P and S, but Deserialize reads them as child
-    /// elements.
+    /// On serialization the fields are attributes F, P and S, and Deserialize reads them back
+    /// from those attributes.
     /// </summary>
     public class XmlFileClosedEvent
     {
@@ -36,9 +36,9 @@ namespace Lantedor.Archiver.Common
         {
             var node = XElement.Parse(xml);
             
-            var fileNoElt = node.Element("F");
-            var sourceNoElt = node.Element("S");
-            var pathElt = node.Element("P");
+            var fileNoElt = node.Attribute("F");
+            var sourceNoElt = node.Attribute("S");
+            var pathElt = node.Attribute("P");
             
             int fileNo = Int32.Parse(fileNoElt.Value);
             int sourceNo = Int32.Parse(sourceNoElt.Value);

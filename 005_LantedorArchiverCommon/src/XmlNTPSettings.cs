@@ -87,9 +87,9 @@ namespace Lantedor.Archiver.Common
             if (obj == null)
                 return base.Equals(obj);
 
-            // Any other type throws instead of returning false.
+            // Any other type is not equal.
             if (!(obj is XmlNTPSettings))
-                throw new InvalidCastException(@"The specified object in is not of type XmlNTPSettings");
+                return false;
 
             return Equals(obj as XmlNTPSettings);
         }
@@ -110,9 +110,9 @@ namespace Lantedor.Archiver.Common
 
         public override int GetHashCode()
         {
-            // Includes the reference-based base hash, so equal instances usually hash differently.
-            // A null Server throws.
-            return base.GetHashCode() ^ Server.GetHashCode() ^ Port.GetHashCode() ^ PollTimeout.GetHashCode();
+            // An empty Server matches any server in Equals, so only Port and PollTimeout are
+            // hashed.
+            return Port.GetHashCode() ^ PollTimeout.GetHashCode();
         }
 
         #endregion

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Xml.Linq;
 using Lantedor.Archiver.Common;
 using Lantedor.Archiver.Common.Extensions;
 using Xunit;
@@ -83,6 +85,22 @@ namespace Lantedor.Archiver.Common.Tests
         }
 
         [Fact]
+        public void ToOmnicastXml_EscapesSettingAndVrmServerValues()
+        {
+            var config = new XmlBoschExtensionConfiguration(1900);
+            config.VRMServers.Add(new VRMLogin(1, "http://vrm/?a=1&b=2", "<admin>", "p1"));
+            IExtension bosch = Build(OmnicastExtensionType.Bosch, 1900);
+            bosch.SpecificSettings = config.Serialize();
+            bosch.AdvancedSettings = new XmlAdvancedSettings { new XmlSettingItem { Name = "Mode", Value = "fast&<safe>" } }.Serialize();
+
+            XElement driver = XElement.Parse("<Driver>" + ((ExtensionBase)bosch).ToOmnicastXml("") + "</Driver>");
+
+            Assert.Equal("http://vrm/?a=1&b=2", driver.Descendants("Url").Single().Value);
+            Assert.Equal("<admin>", driver.Descendants("Username").Single().Value);
+            Assert.Equal("fast&<safe>", driver.Element("Mode").Value);
+        }
+
+        [Fact]
         public void Add_RefusesDuplicatesPortZeroSamePortAndAnEleventhInstance()
         {
             var list = new ExtensionList();
@@ -114,6 +132,19 @@ namespace Lantedor.Archiver.Common.Tests
 
             ExtensionList third = List(Build(OmnicastExtensionType.Axis), Build(OmnicastExtensionType.Pelco));
             Assert.Equal(new[] { SonyExtension.ExtensionId, PelcoExtension.ExtensionId }, first.ChangedExtensions(third));
+        }
+
+        [Fact]
+        public void ChangedExtensions_ComparesInstancesThatShareAGuidAsAGroup()
+        {
+            IExtension[] first = { Build(OmnicastExtensionType.GE, 8001), Build(OmnicastExtensionType.GE, 8002), Build(OmnicastExtensionType.GE, 8001), Build(OmnicastExtensionType.GE, 8003) };
+            foreach (IExtension extension in first)
+            {
+                extension.OmnicastGuid = GEMpeg4Extension.ExtensionId;
+            }
+
+            Assert.Empty(List(first[0], first[1]).ChangedExtensions(List(first[1], first[0])));
+            Assert.Equal(new[] { GEMpeg4Extension.ExtensionId }, List(first[0], first[1]).ChangedExtensions(List(first[2], first[3])));
         }
     }
 }

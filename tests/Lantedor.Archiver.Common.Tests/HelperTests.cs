@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Threading;
+using System.Xml.Serialization;
 using Lantedor.Archiver.Common.EventArgs;
 using Lantedor.Archiver.Common.HeathMonitoring;
 using Lantedor.Sentinel.Common.Config.Enumerations;
@@ -94,7 +95,9 @@ namespace Lantedor.Archiver.Common.Tests
                 GlobalArchiverEvents.FileDeleted -= deletedHandler;
             }
 
-            XmlFileClosedEvent read = XmlFileClosedEvent.Deserialize("<E><F>3</F><S>4</S><P>/archives/f3</P></E>");
+            var writer = new StringWriter();
+            new XmlSerializer(typeof(XmlFileClosedEvent)).Serialize(writer, new XmlFileClosedEvent { FileNo = 3, SourceNo = 4, Path = "/archives/f3" });
+            XmlFileClosedEvent read = XmlFileClosedEvent.Deserialize(writer.ToString());
             Assert.Equal(new object[] { 3, 4, "/archives/f3" }, new object[] { read.FileNo, read.SourceNo, read.Path });
         }
 

@@ -58,7 +58,19 @@ namespace Lantedor.Archiver.Common.Tests
             }
             Assert.False(role.Equals(other));
             Assert.False(role.Equals((object)other));
-            Assert.Throws<InvalidCastException>(() => role.Equals("not a role"));
+            Assert.False(role.Equals("not a role"));
+        }
+
+        [Fact]
+        public void EqualValues_HaveEqualHashCodes()
+        {
+            var ntsc = new ResolutionXml(720, 480, 720, 576, false, 1);
+            var palOnly = new ResolutionXml(0, 0, 720, 576, false, 1);
+            Assert.True(ntsc.Equals(palOnly));
+            Assert.Equal(ntsc.GetHashCode(), palOnly.GetHashCode());
+
+            Assert.Equal(new XmlNTPSettings { Server = "ntp" }.GetHashCode(), new XmlNTPSettings { Server = "ntp" }.GetHashCode());
+            Assert.Equal(new XmlArchiverRole().GetHashCode(), new XmlArchiverRole().GetHashCode());
         }
 
         [Fact]

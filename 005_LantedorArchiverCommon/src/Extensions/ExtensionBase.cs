@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Security;
 using System.Xml;
 using System.Text;
 
@@ -158,9 +159,9 @@ namespace Lantedor.Archiver.Common.Extensions
 
         protected void AddValue(StringBuilder builder, string name, string value, int valueType, string indentStr)
         {
-            // The value is inserted without escaping. ElementType 1 marks a value and 0 marks a
+            // The value is escaped for XML. ElementType 1 marks a value and 0 marks a
             // folder.
-            builder.AppendFormat("{2}<{0} ElementType=\"1\" ValueType=\"{3}\">{1}</{0}>\r\n", name, value, indentStr, valueType);
+            builder.AppendFormat("{2}<{0} ElementType=\"1\" ValueType=\"{3}\">{1}</{0}>\r\n", name, SecurityElement.Escape(value), indentStr, valueType);
         }
 
         protected void AddValue(StringBuilder builder, string name, int value, string indentStr)
@@ -170,7 +171,7 @@ namespace Lantedor.Archiver.Common.Extensions
 
         protected void AddValue(StringBuilder builder, string name, string value, string indentStr)
         {
-            builder.AppendFormat("{2}<{0} ElementType=\"1\" ValueType=\"1\">{1}</{0}>\r\n", name, value, indentStr);
+            builder.AppendFormat("{2}<{0} ElementType=\"1\" ValueType=\"1\">{1}</{0}>\r\n", name, SecurityElement.Escape(value), indentStr);
         }
 
         protected void AddFolder(StringBuilder builder, string name, Int32 type, string indentString)

@@ -153,8 +153,8 @@ namespace Lantedor.Archiver.Common.Extensions
 
         /// <summary>
         /// Returns Guids found in only one of the two lists (removed, then added), then Guids
-        /// present in both whose extensions are not equal. A duplicate Guid makes ToDictionary
-        /// throw; the empty catch then drops the whole "altered" part without signalling it.
+        /// present in both whose extensions are not equal. Extensions that share a Guid are
+        /// compared as a group, in any order.
         /// </summary>
         public List<Guid> ChangedExtensions(ExtensionList extensions)
         {
@@ -187,12 +187,12 @@ namespace Lantedor.Archiver.Common.Extensions
                 try
                 {
                     //add extensions that have been altered
-                    var thisDict = this.ToDictionary(extension => extension.OmnicastGuid);
-                    var extDict = extensions.ToDictionary(extension => extension.OmnicastGuid);
+                    var thisDict = this.ToLookup(extension => extension.OmnicastGuid);
+                    var extDict = extensions.ToLookup(extension => extension.OmnicastGuid);
 
-                    // The dictionaries are keyed by Guid, so this compares the single extension
-                    // stored under each Guid in both lists.
-                    listOfGuids.AddRange(from extension in extensionInCommon where !thisDict[extension].Equals(extDict[extension]) select extension);
+                    // The lookups are keyed by Guid, so this compares the extensions stored under
+                    // each Guid in both lists, as ExtensionList.Equals compares lists.
+                    listOfGuids.AddRange(from extension in extensionInCommon.Distinct() where thisDict[extension].Count() != extDict[extension].Count() || !thisDict[extension].All(e => extDict[extension].Contains(e)) select extension);
                 }
                 catch (Exception)
                 {

@@ -394,13 +394,9 @@ namespace Lantedor.Archiver.Common.VideoXmlCaps
         /// </returns>
         public override int GetHashCode()
         {
-            // All six fields are XOR-combined, so the order of the fields does not affect the
-            // result.
-            return X.GetHashCode() ^
-                Y.GetHashCode() ^
-                XPal.GetHashCode() ^
-                YPal.GetHashCode() ^
-                IsImageCropped.GetHashCode() ^
+            // Equal resolutions may match on the NTSC pair or on the PAL pair alone, so only the
+            // two fields that Equals always requires to match are combined.
+            return IsImageCropped.GetHashCode() ^
                 OmnicastResolution.GetHashCode();
         }
 
@@ -421,8 +417,16 @@ namespace Lantedor.Archiver.Common.VideoXmlCaps
         /// </returns>
         public int CompareTo(ResolutionXml other)
         {
+            // Any resolution sorts after null.
+            if (other == null)
+            {
+                return 1;
+            }
+
             //Do not remove this, otheriwse resolutions will not be sorted properly
-            return (this.X * this.Y) - (other.X * other.Y);
+            // A PAL-only resolution (X and Y both 0) is sized by its PAL pair.
+            return (this.X * this.Y != 0 ? this.X * this.Y : this.XPal * this.YPal) -
+                (other.X * other.Y != 0 ? other.X * other.Y : other.XPal * other.YPal);
         }
 
         #endregion
@@ -858,9 +862,8 @@ namespace Lantedor.Archiver.Common.VideoXmlCaps
 
             for (var i = 0; i < length; i++)
             {
-                // Dictionary.Add throws ArgumentException when a resolution appears twice in the
-                // list.
-                m_descriptionMapping.Add(res[i], des[i]);
+                // A resolution that appears twice in the list keeps its last description.
+                m_descriptionMapping[res[i]] = des[i];
             }
         }
 
