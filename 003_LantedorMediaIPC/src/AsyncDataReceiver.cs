@@ -1,7 +1,7 @@
 /*
  * Connects as a client to a named pipe on the local machine and, on its own thread, repeatedly
  * hands the pipe's BinaryReader to an injected deserializer, raising DataReceived with each item
- * it returns. The constructor starts that thread at once, and the loop checks for the deserializer
+ * it returns. The constructor starts that thread at once, and the loop waits for the deserializer
  * that Initialize supplies before it connects. Any exception other than a thread abort closes the
  * reader and stream and raises FatalError, which ends the loop. Dispose aborts the thread and then
  * closes the same pipe objects.
@@ -42,9 +42,10 @@ namespace Lantedor.Media.IPC
 		private NamedPipeClientStream m_clientStream;
 
 		/// <summary>
-		/// Deserializer.
+		/// Deserializer. Volatile because Initialize sets it on the caller's thread while the
+		/// receiving thread polls it.
 		/// </summary>
-		private IDeserializerFromNamedPipe<T> m_deserializer;
+		private volatile IDeserializerFromNamedPipe<T> m_deserializer;
 
 		/// <summary>
 		/// Thread that will continuously read the data until the pipe is close.
@@ -165,12 +166,10 @@ namespace Lantedor.Media.IPC
 		{
 			try
 			{
-                // Sanity check
-                if (m_deserializer == null)
+                // Waits, polling every 100 ms, until Initialize has supplied the deserializer.
+                while (m_deserializer == null)
                 {
-                    // This is thrown inside the try, so a missing deserializer ends in the general
-                    // catch: the pipe is closed and FatalError is raised.
-                    throw new InvalidOperationException("Have to initialize the receiver before.");
+                    Thread.Sleep(100);
                 }
                 // Waiting for client to connect
 				m_clientStream.Connect();

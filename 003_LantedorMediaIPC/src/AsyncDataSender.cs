@@ -71,6 +71,12 @@ namespace Lantedor.Media.IPC
 							// The arguments give one instance, byte mode, a 1-byte input buffer
 							// and a 5,000,000-byte output buffer.
 							m_serverStream = new NamedPipeServerStream(pipeName, PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 1, 5000000);
+							// A Dispose that ran before the pipe existed is done again for it.
+							if (m_isDisposed)
+							{
+								Dispose();
+								return;
+							}
 							m_serverStream.BeginWaitForConnection(OnClientConnected, null);
 						}
 						catch (Exception)
@@ -86,6 +92,7 @@ namespace Lantedor.Media.IPC
 
         public void Dispose()
         {
+			m_isDisposed = true;
 			if (m_serverStream != null)
 			{
 				m_serverStream.Close();
@@ -129,6 +136,7 @@ namespace Lantedor.Media.IPC
 
         private NamedPipeServerStream m_serverStream;
         private bool m_isReadyToSend;
+        private bool m_isDisposed;
 
         private BinaryWriter m_binaryWriter;
 

@@ -39,7 +39,8 @@ namespace Lantedor.Media.IPC
         readonly NamedPipeServerStream m_serverStream;
 
         /// <summary>
-        /// Set only at the end of Dispose; the setter checks it under the read lock.
+        /// Set by Dispose while it holds the write lock; the setter and the read callback check
+        /// it under the read lock.
         /// </summary>
         bool m_isDisposed;
 
@@ -71,11 +72,11 @@ namespace Lantedor.Media.IPC
 
                     // True sends 1 and false sends 0; the write completes in OnWriteFinished, and
                     // the two arrays are never changed, so overlapping writes send the same
-                    // content.
-                    m_serverStream.BeginWrite(value ? m_nextFrameReadyToRender : m_nextFrameNotReadyToRender, 0, 1,
+                    // content. Without a stream, when its setup failed, the value is dropped.
+                    m_serverStream?.BeginWrite(value ? m_nextFrameReadyToRender : m_nextFrameNotReadyToRender, 0, 1,
                         OnWriteFinished, m_serverStream);
 
-                    m_serverStream.Flush();
+                    m_serverStream?.Flush();
                 }
                 finally
                 {
@@ -148,9 +149,10 @@ namespace Lantedor.Media.IPC
             }
             catch (Exception ex)
             {
-                // Setup failures are only logged, so the constructor returns normally even when no
-                // connection wait was started.
+                // The constructor returns normally even when no connection wait was started; the
+                // fatal flag tells the caller, since no handler can be attached yet.
                 m_logger.TraceWarning(ex, "Error while trying to setup the named pipe");
+                IsFatalErrorOccurred = true;
             }
         }
         
@@ -189,8 +191,18 @@ namespace Lantedor.Media.IPC
                     }
                     finally
                     {
+                        // Set under the lock, so a read callback let in next sees it.
+                        m_isDisposed = true;
                         m_lock.ExitWriteLock();
+                    }
+
+                    try
+                    {
                         m_lock.Dispose();
+                    }
+                    catch (SynchronizationLockException)
+                    {
+                        // A read callback still waits for the lock; it is left to the collector.
                     }
 
                     m_logger.TraceInformation("Disposed");
@@ -255,7 +267,8 @@ namespace Lantedor.Media.IPC
 
         void OnDataReceivedFromClient(IAsyncResult ar)
         {
-            // Stays false if EndRead throws, which ends the read loop for good.
+            // Stays false if EndRead throws or reads nothing, which ends the read loop for good
+            // and, unless Dispose caused it, raises the fatal error.
             bool isReadSuccessful = false;
             NamedPipeServerStream stream = ar.AsyncState as NamedPipeServerStream;
             if (stream == null)
@@ -266,10 +279,9 @@ namespace Lantedor.Media.IPC
             try
             {
                 int numberOfBytesRead = stream.EndRead(ar);
-                isReadSuccessful = true;
-                // Zero bytes means the client closed its end; no event is raised, and re-arming
-                // then depends on IsConnected.
-                if (numberOfBytesRead > 0)
+                // Zero bytes means the client closed its end, or the pipe broke.
+                isReadSuccessful = numberOfBytesRead > 0;
+                if (isReadSuccessful)
                 {
                     // Event handlers run here on the I/O callback thread before the next read is
                     // started, so a slow handler delays reading the next request.
@@ -297,6 +309,13 @@ namespace Lantedor.Media.IPC
                     finally
                     {
                         m_lock.ExitReadLock();
+                    }
+
+                    // Raised outside the lock, so a handler may dispose this object.
+                    if (!isReadSuccessful && !m_isDisposed)
+                    {
+                        IsFatalErrorOccurred = true;
+                        InvokeFatalErrorOccured(EventArgs.Empty);
                     }
                 }
                 catch (Exception ex)

@@ -4,8 +4,8 @@
  * RenderNextFrame sends a request only while that flag is set, and it clears the flag first, so
  * each ready signal from the server permits one request. The write delegate, chosen once in the
  * constructor, sends either a single byte or the frame time's 8-byte tick count. A reader-writer
- * lock lets the read loop and RenderNextFrame use the stream together, while Dispose waits for the
- * write lock before closing and clearing it.
+ * lock lets read re-arms share the stream, while RenderNextFrame, one caller at a time, and
+ * Dispose, before closing and clearing the stream, take its write lock.
  */
 namespace Lantedor.Media.IPC
 {
@@ -275,7 +275,8 @@ namespace Lantedor.Media.IPC
         {
             try
             {
-                m_lock.EnterReadLock();
+                // The write lock lets only one caller at a time test and clear the ready flag.
+                m_lock.EnterWriteLock();
                 try
                 {
                     // Any exception thrown in here, this one included, is caught by the outer
@@ -302,7 +303,7 @@ namespace Lantedor.Media.IPC
                 }
                 finally
                 {
-                    m_lock.ExitReadLock();
+                    m_lock.ExitWriteLock();
                 }
             }
             catch (Exception ex)

@@ -209,10 +209,11 @@ namespace Lantedor.Media.IPC
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception ex) when (!m_isDisposed)
                 {
                     // Catches exceptions from reads and also from DataReceived handlers, because
-                    // the handlers run on this thread.
+                    // the handlers run on this thread. Once Dispose has begun, its abort and the
+                    // pipe it closes go to the handlers below and raise no FatalError.
                     m_logger.TraceWarning(ex, "Error occured while receiving data. Named pipe will be closed");
                     CloseNamedPipe();
                     InvokeFatalErrorOccured();

@@ -125,8 +125,9 @@ namespace Lantedor.Media.IPC
                 if (m_serializationThread != null)
                 {
                     // Gives the worker 500 ms to finish its current write and leave, then aborts
-                    // it, because a write can block on a client that does not read.
-                    if (!m_serializationThread.Join(500))
+                    // it, because a write can block on a client that does not read. The worker's
+                    // own call, after a failed connection, neither waits for nor aborts itself.
+                    if (m_serializationThread != Thread.CurrentThread && !m_serializationThread.Join(500))
                     { 
                         m_serializationThread.Abort(); 
                     }
@@ -319,7 +320,8 @@ namespace Lantedor.Media.IPC
         {
             try
             {
-                m_serverStream = new NamedPipeServerStream(pipeName, PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.None);
+                // Asynchronous makes the wait below a managed wait, which the timeout's abort can end.
+                m_serverStream = new NamedPipeServerStream(pipeName, PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                 // Arms the one-shot thirty-second timeout just before the blocking wait.
                 m_unusedConnectionTimer.Change(30000, Timeout.Infinite);
                 m_serverStream.WaitForConnection();

@@ -13,6 +13,7 @@ namespace Lantedor.Media.IPC;
 using Diagnostics.Logging;
 
 using System;
+using System.IO;
 using System.IO.Pipes;
 using System.Threading;
 
@@ -199,9 +200,10 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
         {
             // Names are crossed with the client side: this outgoing pipe carries ready bytes under
             // the "_Receiver" suffix, while the incoming pipe uses "_Sender". Each pipe allows a
-            // single instance in byte mode.
-            m_senderServerStream = new NamedPipeServerStream(pipeName + "_Receiver", PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.None);
-            m_receiverServerStream = new NamedPipeServerStream(pipeName + "_Sender", PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.None);
+            // single instance in byte mode. Asynchronous makes their waits and reads managed
+            // waits, which a thread abort can end.
+            m_senderServerStream = new NamedPipeServerStream(pipeName + "_Receiver", PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            m_receiverServerStream = new NamedPipeServerStream(pipeName + "_Sender", PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
 
             // Receiving thread creation
             m_receivingThread = new Thread(ReceivingThread);
@@ -259,6 +261,8 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
         catch (Exception ex)
         {
             m_logger.TraceWarning(ex, "Error while trying to setup de named pipe");
+            CloseNamedPipes();
+            InvokeFatalErrorOccured();
         }
     }
 
@@ -450,28 +454,33 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
         {
             m_logger.TraceInformation("Client now connected");
 
-            // Loops until disposed. A disconnected pipe is polled every 100 ms rather than read.
+            // Loops until disposed. A disconnected pipe or the end of the stream means the client
+            // has gone, which ends the loop as a read failure does.
             while (!m_isDisposed)
             {
                 // Check if the client has been taken away (maybe he got killed) and the pipe is closing
                 if (m_receiverServerStream.IsConnected)
                 {
-                    // Blocks until data arrives. A zero-byte read is the end of the stream: the
-                    // client has gone, so it raises no event and waits as for a disconnected pipe.
+                    // Blocks until data arrives, then reads the rest of a message that came in
+                    // pieces. A zero-byte read is the end of the stream.
                     var numberRead = m_receiverServerStream.Read(m_latestReceivedBytes, 0, m_receiveSize);
+                    for (var read = numberRead; read > 0 && numberRead < m_receiveSize; numberRead += read)
+                    {
+                        read = m_receiverServerStream.Read(m_latestReceivedBytes, numberRead, m_receiveSize - numberRead);
+                    }
 
-                    if (numberRead > 0)
+                    if (numberRead == m_receiveSize)
                     {
                         m_readBytesDelegate();
                     }
                     else
                     {
-                        Thread.Sleep(100);
+                        throw new EndOfStreamException("The client has gone.");
                     }
                 }
                 else
                 {
-                    Thread.Sleep(100);
+                    throw new IOException("The client is no longer connected.");
                 }
             }
         }
@@ -483,8 +492,8 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
         }
         catch (Exception ex)
         {
-            // Any other read or handler failure closes both pipes and reports a fatal error, which
-            // ends the loop.
+            // Any other read or handler failure, or the client's going, closes both pipes and
+            // reports a fatal error, which ends the loop.
             m_logger.TraceWarning(ex, "Error while trying to read from the server stream");
             CloseNamedPipes();
             InvokeFatalErrorOccured();

@@ -4,9 +4,9 @@
  * writer delegate for either one signal byte or an eight-byte tick count. It then starts a
  * background thread that connects both pipes and keeps a volatile ready flag in step with each
  * byte received. RenderNextFrame sends a request only when the flag is set and clears it, so each
- * request must be matched by a fresh ready byte from the peer. Write and read failures mark the
- * fatal flag and close the pipes, and a reader-writer lock keeps the outgoing stream from being
- * closed during a write.
+ * request must be matched by a fresh ready byte from the peer. Write and read failures, and the
+ * peer's going, mark the fatal flag, close the pipes and raise the fatal event, and a
+ * reader-writer lock keeps the outgoing stream from being closed during a write.
  */
 namespace Lantedor.Media.IPC;
 
@@ -207,8 +207,16 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
                 try
                 {
                     // Aborting first stops the thread's blocking connect or read before its
-                    // streams are closed.
-                    m_receiveThread?.Abort();
+                    // streams are closed. A runtime without thread aborts throws here, and the
+                    // streams are still closed below.
+                    try
+                    {
+                        m_receiveThread?.Abort();
+                    }
+                    catch (Exception ex)
+                    {
+                        m_logger.TraceWarning(ex, "Exception while trying to abort the receiving thread in the DecodedframesSender");
+                    }
                     m_receiveThread = null;
                     // Must run before m_isDisposed is set, since CloseNamedPipes does nothing
                     // afterwards.
@@ -238,8 +246,9 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
         try
         {
             // Placed inside the outer try so that a failure to take an already disposed lock is
-            // still caught below.
-            m_lockSender.EnterReadLock();
+            // still caught below. The write lock lets only one caller at a time test and clear
+            // the ready flag.
+            m_lockSender.EnterWriteLock();
             try
             {
                 if (m_isDisposed)
@@ -247,8 +256,9 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
                     throw new ObjectDisposedException("SyncDecodedFramesReceiver");
                 }
 
-                // Before the connection is made, the request is dropped without marking an error.
-                if (!m_senderClientStream.IsConnected)
+                // Before the connection is made, or after a fatal error closed the pipes, the
+                // request is dropped without marking an error.
+                if (m_senderClientStream == null || !m_senderClientStream.IsConnected)
                 {
                     return;
                 }
@@ -270,18 +280,19 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
             }
             finally
             {
-                m_lockSender.ExitReadLock();
+                m_lockSender.ExitWriteLock();
             }
         }
         catch (Exception ex)
         {
-            // This catch sits outside the inner finally, so the read lock is already released
-            // before CloseNamedPipes takes the write lock, which ReaderWriterLockSlim would refuse
-            // to a thread still holding the read lock.
+            // This catch sits outside the inner finally, so the write lock is already released
+            // before CloseNamedPipes takes it again, which ReaderWriterLockSlim would refuse to a
+            // thread still holding it.
             m_logger.TraceWarning(ex, "Error while writing on the client stream.");
 
             IsFatalErrorOccurred = true;
             CloseNamedPipes();
+            InvokeFatalErrorOccured(EventArgs.Empty);
         }
     }
 
@@ -376,16 +387,15 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
             m_receiverClientStream.Connect();
             m_logger.TraceInformation("DecodedFramesSender succfessully connected");
 
-            // If the peer disconnects, the loop ends quietly without flagging a fatal error.
             while (!m_isDisposed && m_receiverClientStream.IsConnected)
             {
                 // ReadByte blocks for the next byte. Any value other than 1 clears the flag, and
-                // -1, the end of the stream, means the peer has gone.
+                // -1, the end of the stream, means the peer has gone, a fatal error.
                 var result = m_receiverClientStream.ReadByte();
                 m_readyToRender = result == 1;
                 if (result == -1)
                 {
-                    break;
+                    throw new System.IO.EndOfStreamException("The receiver has gone.");
                 }
             }
         }
@@ -402,6 +412,7 @@ public class SyncDecodedFramesSender : IRenderingCoordinator, IDisposable
             // from then on.
             IsFatalErrorOccurred = true;
             CloseNamedPipes();
+            InvokeFatalErrorOccured(EventArgs.Empty);
         }
     }
 

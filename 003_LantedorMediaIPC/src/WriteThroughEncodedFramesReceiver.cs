@@ -1,9 +1,8 @@
 /*
  * Connects as a client to a local write-through named pipe and, on a background thread started by
  * the constructor, reads items one after another through the deserializer, raising DataReceived
- * for each. It does not wait for Initialize, so the deserializer must already be set when the
- * thread checks it. Any failure closes the pipe and raises FatalError. Dispose aborts the thread
- * and closes the pipe.
+ * for each. It waits for Initialize to set the deserializer before it connects. Any failure
+ * closes the pipe and raises FatalError. Dispose aborts the thread and closes the pipe.
  */
 using System;
 using System.IO;
@@ -21,7 +20,7 @@ namespace Lantedor.Media.IPC
 
         private BinaryReader m_binaryReader;
         private NamedPipeClientStream m_clientStream;
-        private IDeserializerFromNamedPipe<T> m_deserializer;
+        private volatile IDeserializerFromNamedPipe<T> m_deserializer;
         private Thread m_processingThread;
 
         #endregion
@@ -74,7 +73,7 @@ namespace Lantedor.Media.IPC
         }
 
         /// <summary>
-        /// The receiving thread reads this field only once, when it starts.
+        /// The receiving thread polls this field until it is set, then connects.
         /// </summary>
         public void Initialize(IDeserializerFromNamedPipe<T> deserializer)
         {
@@ -129,12 +128,10 @@ namespace Lantedor.Media.IPC
         {
             try
             {
-                // Checked only once, before connecting: if Initialize has not run yet, the
-                // exception goes to the general handler below, which closes the pipe and raises
-                // FatalError.
-                if (m_deserializer == null)
+                // Waits, polling every 100 ms, until Initialize has supplied the deserializer.
+                while (m_deserializer == null)
                 {
-                    throw new InvalidOperationException("Have to initialize the receiver before.");
+                    Thread.Sleep(100);
                 }
 
                 m_clientStream.Connect();

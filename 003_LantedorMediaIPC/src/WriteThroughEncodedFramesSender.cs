@@ -19,6 +19,7 @@ namespace Lantedor.Media.IPC
         #region Private fields
 
         private NamedPipeServerStream m_serverStream;
+        private bool m_isDisposed;
         /// <summary>
         /// Written by the thread-pool setup and read by SendData on the caller's thread.
         /// </summary>
@@ -94,6 +95,12 @@ namespace Lantedor.Media.IPC
                     // A maximum of one server instance means that creating a second server with
                     // the same name fails while this one exists.
                     m_serverStream = new NamedPipeServerStream(pipeName, PipeDirection.Out, 1, PipeTransmissionMode.Byte, PipeOptions.WriteThrough);
+                    // A Dispose that ran before the pipe existed is done again for it.
+                    if (m_isDisposed)
+                    {
+                        Dispose();
+                        return;
+                    }
                     m_serverStream.WaitForConnection();
                 }
                 catch (Exception)
@@ -123,6 +130,7 @@ namespace Lantedor.Media.IPC
         /// </summary>
         public void Dispose()
         {
+            m_isDisposed = true;
             if (m_serverStream != null)
             {
                 m_serverStream.Close();

@@ -122,6 +122,44 @@ namespace Lantedor.Media.IPC.Tests
         }
 
         [Theory]
+        [InlineData(InterProcessCoordinatorType.NamedPipeSync, false)]
+        [InlineData(InterProcessCoordinatorType.NamedPipeAsync, false)]
+        [InlineData(InterProcessCoordinatorType.NamedPipeSync, true)]
+        public void PeerLeaving_RaisesFatalErrorOnTheSideLeft(InterProcessCoordinatorType type, bool receiverLeaves)
+        {
+            string name = NewPipeName();
+            var fatal = new ManualResetEvent(false);
+            using (IRenderingCoordinator receiver = RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.In, type, name, false))
+            using (IRenderingCoordinator sender = RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.Out, type, name, false))
+            {
+                (receiverLeaves ? sender : receiver).FatalErrorOccured += (s, e) => fatal.Set();
+                WaitUntilSenderIsReady(receiver, () => sender.IsReadyToRender);
+
+                (receiverLeaves ? receiver : sender).Dispose();
+                Assert.True(fatal.WaitOne(5000), "the side left raised no fatal error");
+            }
+        }
+
+        /// <summary>
+        /// A second receiver on a pipe name that the first holds can't make its pipes.
+        /// </summary>
+        [Theory]
+        [InlineData(InterProcessCoordinatorType.NamedPipeSync)]
+        [InlineData(InterProcessCoordinatorType.NamedPipeAsync)]
+        public void SecondReceiverOnAPipeNameInUse_SignalsAFatalError(InterProcessCoordinatorType type)
+        {
+            string name = NewPipeName();
+            var fatal = new ManualResetEvent(false);
+            using (RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.In, type, name, false))
+            using (IRenderingCoordinator second = RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.In, type, name, false))
+            {
+                second.FatalErrorOccured += (s, e) => fatal.Set();
+                second.IsReadyToRender = true;
+                Assert.True(type == InterProcessCoordinatorType.NamedPipeAsync ? second.IsFatalErrorOccurred : fatal.WaitOne(5000), "no fatal error");
+            }
+        }
+
+        [Theory]
         [InlineData(InterProcessCoordinationPipeDirection.In, InterProcessCoordinatorType.NamedPipeWriteThrough, "type")]
         [InlineData(InterProcessCoordinationPipeDirection.Out, InterProcessCoordinatorType.NamedPipeWriteThrough, "type")]
         [InlineData((InterProcessCoordinationPipeDirection)7, InterProcessCoordinatorType.NamedPipeSync, "direction")]
