@@ -30,8 +30,7 @@ namespace LantedorPlugin
             if (api.TestLogin(_cameraModel.Server, false) == Enums.ResultCode.ResultCode_Success)
             {
                 // Capabilities are fetched only if the server is already connected. If it is not,
-                // PtzCaps stays null, and every method below except GotoPreset dereferences it
-                // without checking.
+                // PtzCaps stays null, and every method below returns false without sending anything.
                 PtzCaps = ((Camera)camera.Server.NVR.GetEntity(new Guid(camera.DeviceId))).PtzCapabilities;
             }
             
@@ -46,9 +45,9 @@ namespace LantedorPlugin
             if (IsPtzEnabled)
             {
                 if (PtzCaps == null) return ret;
-                // The accepted range runs from PresetBase up to NumberOfPresets, both inclusive.
-                // For example, with a base of 1 and 10 presets, ids 1 to 10 pass.
-                if (presetId < PtzCaps.PresetBase || presetId > PtzCaps.NumberOfPresets) return ret;
+                // The accepted range holds NumberOfPresets ids from PresetBase. For example, with a
+                // base of 1 and 10 presets, ids 1 to 10 pass; with a base of 0, ids 0 to 9.
+                if (presetId < PtzCaps.PresetBase || presetId >= PtzCaps.PresetBase + PtzCaps.NumberOfPresets) return ret;
 
                 if (PtzCaps.IsSupportedCommand(PtzCommandType.GoToPreset))
                 {
@@ -68,6 +67,7 @@ namespace LantedorPlugin
         public bool StartMoving(PtzHoverRegion direction)
         {
             bool ret = false;
+            if (PtzCaps == null) return ret;
             switch (direction)
             {
                 case PtzHoverRegion.PanLeft:
@@ -141,6 +141,7 @@ namespace LantedorPlugin
         public bool StopMoving()
         {
             bool ret = false;
+            if (PtzCaps == null) return ret;
             if (PtzCaps.IsSupportedCommand(PtzCommandType.Stop))
             {
                 this._cameraModel.Server.NVR.ActionManager.SendPtzCommand(new Guid(_cameraModel.DeviceId), PtzCommandType.Stop, ZOOM_STOP, ZOOM_STOP);
@@ -157,6 +158,7 @@ namespace LantedorPlugin
         public bool Zoom(int inOut)
         {
             bool ret = false;
+            if (PtzCaps == null) return ret;
             switch (inOut)
             {
                 case ZOOM_IN:

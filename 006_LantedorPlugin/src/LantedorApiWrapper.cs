@@ -221,9 +221,8 @@ namespace LantedorPlugin
                             CameraDetails cameradetail = (CameraDetails)cameraList.GetValue(i);
                             if (string.IsNullOrWhiteSpace(cameradetail.DeviceID))
                             {
-                                // The list has a fixed size and unused slots stay null. Reading
-                                // one of them throws in this check before the break is reached, so
-                                // the loop only ends early on a camera with an empty id.
+                                // CameraDetails is a struct, so an unused slot holds a null
+                                // DeviceID and the loop ends at the first one.
                                 break; //unlikely, but we check it anyway.
                             }
 
@@ -259,8 +258,7 @@ namespace LantedorPlugin
         {
             cameraList = null;
             int rowIndex = 0;
-            // The buffer holds 100 cameras. A 101st row makes SetValue throw, which is not caught
-            // here.
+            // The buffer starts with room for 100 cameras and doubles whenever a row finds it full.
             CameraDetails[] _cameraList = new CameraDetails[100];
             EntityConfigurationQuery report = server.NVR.ReportManager.CreateReportQuery(ReportType.Configuration) as EntityConfigurationQuery;
             if (report != null)
@@ -287,6 +285,7 @@ namespace LantedorPlugin
                     c.IsPTZEnabled = camera.IsPtz;
                     c.PtzID = "";
 
+                    if (rowIndex == _cameraList.Length) Array.Resize(ref _cameraList, rowIndex * 2);
                     _cameraList.SetValue(c, rowIndex);
 
                     rowIndex += 1;
@@ -294,7 +293,7 @@ namespace LantedorPlugin
             }
             
             // Success is returned even when the query could not be created. In that case the array
-            // holds only null slots.
+            // holds only empty slots.
             cameraList = _cameraList;
             return ResultCode.ResultCode_Success;
         }

@@ -35,6 +35,22 @@ namespace LantedorPlugin.Tests
 
             // A fixed camera goes to no preset.
             Assert.False(new CameraPtz(TestServer.Camera("Entrance")).GotoPreset(1));
+
+            // A camera whose server does not answer has no capabilities: nothing is sent.
+            carPark.Server = ServerModel.Parse(TestServer.Xml(port: "5501"));
+            var notConnected = new CameraPtz(carPark);
+            Assert.False(notConnected.StartMoving(PtzHoverRegion.PanLeft));
+            Assert.False(notConnected.StopMoving());
+            Assert.False(notConnected.Zoom(1));
+        }
+
+        [Fact]
+        public void ACameraWithAGlobalNumberBeyondTheIntegerRangeClones()
+        {
+            CameraModel entrance = TestServer.Camera("Entrance");
+            entrance.GlobalNumber = 5000000000;
+
+            Assert.Equal(5000000000, entrance.Clone().GlobalNumber);
         }
 
         [Fact]

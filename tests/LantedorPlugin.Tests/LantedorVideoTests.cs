@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Lantedor.Sdk.Entities;
@@ -27,6 +28,27 @@ namespace LantedorPlugin.Tests
             // No server answers on another port: the collection node comes without children.
             XElement none = TestServer.Plugin.DiscoverCameras(new XDocument(TestServer.Xml(port: "5501"))).Root.Element("node");
             Assert.Null(none.Element("children"));
+        }
+
+        [Fact]
+        public void DiscoveryGivesEveryCameraOfAServerWithMoreThanAHundred()
+        {
+            string directory = Path.Combine(Path.GetTempPath(), "LantedorPlugin.Tests.Directory.xml");
+            new XElement("directory", new XElement("server", new XAttribute("host", "localhost"), new XAttribute("port", 5600),
+                                                   new XAttribute("user", "admin"), new XAttribute("password", "admin"),
+                Enumerable.Range(1, 101).Select(i => new XElement("camera", new XAttribute("id", Guid.NewGuid()),
+                    new XAttribute("name", "Camera " + i), new XAttribute("logicalid", i), new XAttribute("description", ""),
+                    new XAttribute("online", true), new XAttribute("ptz", false), new XAttribute("presets", 0))))).Save(directory);
+            Environment.SetEnvironmentVariable("LANTEDOR_SDK_DIRECTORY", directory);
+            try
+            {
+                XElement cameras = TestServer.Plugin.DiscoverCameras(new XDocument(TestServer.Xml(port: "5600"))).Root.Element("node").Element("children");
+                Assert.Equal(101, cameras.Elements("node").Count());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LANTEDOR_SDK_DIRECTORY", null);
+            }
         }
 
         [Fact]

@@ -65,6 +65,7 @@ namespace LantedorPlugin.Models
             LogicalId = logicalId;
             GlobalNumber = globalNumber;
             Name = name;
+            Desc = desc;
             IsActive = isActive;
             Server = server;
             IsPtzEnabled = isPtzEnabled;
@@ -235,7 +236,7 @@ namespace LantedorPlugin.Models
                 DeviceId = camerXml.Element(XML_DEVICE_ID) != null ? camerXml.Element(XML_DEVICE_ID).Value : string.Empty,
                 LogicalId = camerXml.Element(XML_LOGICAL_ID) != null ? ToNullableInt32(camerXml.Element(XML_LOGICAL_ID).Value) : null,
                 PtzId = camerXml.Element(XML_PTZ_ID) != null ? camerXml.Element(XML_PTZ_ID).Value : string.Empty,
-                GlobalNumber = camerXml.Element(XML_GLOBAL_ID) != null ? Convert.ToInt32(camerXml.Element(XML_GLOBAL_ID).Value) : 0,
+                GlobalNumber = camerXml.Element(XML_GLOBAL_ID) != null ? Convert.ToInt64(camerXml.Element(XML_GLOBAL_ID).Value) : 0,
                 PreRecordTime = new RecordTime(camerXml, XML_PRE_RECORD_TIME),
                 PostRecordTime = new RecordTime(camerXml, XML_POST_RECORD_TIME),
                 IsPtzEnabled = camerXml.Element(XML_ISPTZ) != null ? Convert.ToBoolean(camerXml.Element(XML_ISPTZ).Value) : false,

@@ -216,15 +216,23 @@ namespace LantedorPlugin.UI.Commands
 
         /// <summary>
         /// Runs on a pool thread, so the try/catch in Move covers only the queuing and not this
-        /// call.
+        /// call; an exception from the camera call is logged here, since one left unhandled on a
+        /// pool thread ends the process.
         /// </summary>
         void MoveThread(object parameter)
         {
-            if (_viewModel.IsDisposed == false)
+            if (_viewModel.IsDisposed == false && _viewModel.PtzWrapper != null)
             {
                 PtzHoverRegion direction = (PtzHoverRegion)parameter;
 
-                _viewModel.PtzWrapper.StartMoving(direction);
+                try
+                {
+                    _viewModel.PtzWrapper.StartMoving(direction);
+                }
+                catch (Exception ex)
+                {
+                    LantedorVideo.WriteToLog(ex);
+                }
             }
         }
 
@@ -236,7 +244,14 @@ namespace LantedorPlugin.UI.Commands
         {
             if (_viewModel.IsDisposed == false && _viewModel.PtzWrapper != null)
             {
-                _viewModel.PtzWrapper.StopMoving();
+                try
+                {
+                    _viewModel.PtzWrapper.StopMoving();
+                }
+                catch (Exception ex)
+                {
+                    LantedorVideo.WriteToLog(ex);
+                }
             }
         }
     }

@@ -167,6 +167,11 @@ namespace LantedorPlugin.UI.ViewModels
         /// </summary>
         public void Dispose()
         {
+            if (_videoControlViewModel != null)
+            {
+                _videoControlViewModel.PropertyChanged -= VideoControlViewModelPropertyChanged;
+                _videoControlViewModel.Dispose();
+            }
         }
 
         private void VideoControlViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -24,6 +24,7 @@ namespace LantedorPlugin.UI.ViewModels
             //Action Button clicks (Background Threads)
             _selectPresetWorker = new BackgroundWorker();
             _selectPresetWorker.DoWork += new DoWorkEventHandler(SelectPresetWorker_DoWork);
+            _selectPresetWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(SelectPresetWorker_RunWorkerCompleted);
         }
 
         public ICommand GotoPresetCommand
@@ -55,6 +56,15 @@ namespace LantedorPlugin.UI.ViewModels
             // takes.
             int id = System.Convert.ToInt32(e.Argument);
             _cameraPtz.GotoPreset(id);
+        }
+
+        private void SelectPresetWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // A failed camera call is written to the log rather than dropped.
+            if (e.Error != null)
+            {
+                LantedorVideo.WriteToLog(e.Error);
+            }
         }
     }
 }

@@ -449,9 +449,8 @@ namespace LantedorPlugin.UI.ViewModels
 			}
 			else
 			{
-				// This writes the field directly, so no ProgressMessage change notification is
-				// raised and the view keeps showing the old text.
-				_progressMessage = "Not Connected.";
+				// Set through the property, so the view is told the text changed.
+				ProgressMessage = "Not Connected.";
 			}
 			LantedorVideo.Log.Info("Finish VideoControlViewModel.PlayVideo(IntPtr handle).");
 		}
@@ -472,6 +471,8 @@ namespace LantedorPlugin.UI.ViewModels
 					StopMediaPlayer();
 					EHost.Dispose();
 					PViewer.Dispose();
+					// Cleared so that a strategy completing later does not release them again.
+					PViewer = null;
 				}
 
 				if(_replayVideoBackgroundWorker != null)

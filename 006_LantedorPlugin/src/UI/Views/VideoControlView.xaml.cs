@@ -183,6 +183,13 @@ namespace LantedorPlugin.UI.Views
             {
                 LantedorVideo.Log.Info("Start VideoControlView.VideoControlView_DataContextChanged. DataContext is VideoControlViewModel.");
 
+                // A previous view model is unhooked, so its events no longer reach this view.
+                if (_viewModel != null)
+                {
+                    _viewModel.PropertyChanged -= _viewModel_PropertyChanged;
+                    _viewModel.InitializedEvent -= ViewModel_InitializedEvent;
+                    _viewModel.PtzInitializedEvent -= ViewModel_PtzInitializedEvent;
+                }
                 _viewModel = DataContext as VideoControlViewModel;
                 _viewModel.PropertyChanged += _viewModel_PropertyChanged;
                 _viewModel.InitializedEvent += ViewModel_InitializedEvent;
@@ -254,8 +261,8 @@ namespace LantedorPlugin.UI.Views
             this.DataContext = null;
 
             // The view model is unhooked and disposed only once; when a parent has already
-            // disposed it, this step is skipped.
-            if (!_viewModel.IsDisposed)
+            // disposed it, or none was ever set, this step is skipped.
+            if (_viewModel != null && !_viewModel.IsDisposed)
             {
                 _viewModel.PropertyChanged -= _viewModel_PropertyChanged;
                 _viewModel.InitializedEvent -= ViewModel_InitializedEvent;
@@ -285,6 +292,10 @@ namespace LantedorPlugin.UI.Views
             // Workaround for strange hanlder grouping
             IntPtr parent = IntPtr.Zero;
 
+            // An update queued by a tick just before Dispose finds the picture box disposed.
+            if (videoPictureBox.IsDisposed)
+                return;
+
             if (parent == IntPtr.Zero)
             {
                 // This walks up to the top-level native window, the one whose title bar is shown,
@@ -310,11 +321,11 @@ namespace LantedorPlugin.UI.Views
                 if (!_viewModel.IsDisposed && _viewModel.PViewer != null && _viewModel.PlayResult == PlayResult.PlayResult_Success)
                 {
                     string lastRenderFrame = null;
-                    DateTime lastRecordFrame = _viewModel.PViewer.LastRenderedFrameTime.ToLocalTime();
-                    // The time uses the invariant culture so the title format does not depend on
-                    // the user's locale.
+                    DateTime lastRecordFrame = _viewModel.PViewer.LastRenderedFrameTime;
+                    // The time is compared before it is made local, and uses the invariant culture
+                    // so the title format does not depend on the user's locale.
                     if (lastRecordFrame != INVALID_DATE)
-                        lastRenderFrame = lastRecordFrame.ToString(CultureInfo.InvariantCulture);
+                        lastRenderFrame = lastRecordFrame.ToLocalTime().ToString(CultureInfo.InvariantCulture);
 
                     SetWindowText(parent, String.Format("{0} - [ {1} ] {2}", _startCaption, dataContext.CameraModel.Name, lastRenderFrame));
                 }

@@ -34,11 +34,11 @@ namespace LantedorPlugin.UI.WpfControls
         private static void SelectedDateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var ctrl = (NumericUpDown)d;
-            var value = (decimal)e.NewValue;
+            // The WinForms setter throws outside the box's Minimum and Maximum (0 to 100 by
+            // default), so the number is clamped to them first and Value may be set back to it.
+            var value = Math.Max(ctrl._numPreRecordTime.Minimum, Math.Min(ctrl._numPreRecordTime.Maximum, (decimal)e.NewValue));
             if (!ctrl._numPreRecordTime.Value.Equals(value))
             {
-                // The WinForms box clamps to its own Minimum and Maximum (0 to 100 by default), so
-                // Value may be set back to a clamped number.
                 ctrl._numPreRecordTime.Value = value;
             }
         }

@@ -84,7 +84,8 @@ namespace LantedorPlugin.UI.ViewModels.VideoStrategies
             }
 
             // Releases the player, element host and viewer when disposal happened during
-            // initialization.
+            // initialization, before they were created; Dispose releases and clears a player
+            // that already existed.
             if (ViewModel.IsDisposed && ViewModel.PViewer != null)
             {
                 ViewModel.StopMediaPlayer();

@@ -70,21 +70,27 @@ namespace LantedorPlugin.UI.ViewModels.VideoStrategies
 
 		private void PlayVideoBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// An exception that escaped StartInitialize is logged and counts as a failed start.
+			if (e.Error != null)
+			{
+				LantedorVideo.WriteToLog(e.Error);
+				ViewModel.PlayResult = PlayResult.PlayResult_Error;
+			}
 			InitializeCompleted();
 		}
 
 		/// <summary>
 		/// RunWorkerCompleted normally runs on the thread that started the worker when it has a
 		/// synchronization context, which makes these property changes safe to bind. Initialized is
-		/// set even on failure; only DeviceId decides between showing the video and showing "Failed
-		/// To Connect".
+		/// set even on failure; DeviceId decides between showing the video and showing "Failed To
+		/// Connect", unless PlayResult is Error, as when StartInitialize threw.
 		/// </summary>
 		protected virtual void InitializeCompleted()
 		{
 			ViewModel.Initialized = true;
 			ViewModel.IsConnectionProgress = false;
 
-			if(!string.IsNullOrWhiteSpace(Model.DeviceId))
+			if(ViewModel.PlayResult != PlayResult.PlayResult_Error && !string.IsNullOrWhiteSpace(Model.DeviceId))
 			{
 				ViewModel.IsVisible = true;
 			}

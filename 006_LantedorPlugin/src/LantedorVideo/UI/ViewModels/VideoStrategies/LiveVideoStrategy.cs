@@ -100,8 +100,9 @@ namespace LantedorVideo.UI.ViewModels.VideoStrategies
                     ViewModel.ProgressMessage = "Failed To Connect";
                     break;
             }
-            // If the view model was disposed while playback was starting, the player, element host
-            // and viewer are released here.
+            // If the view model was disposed while playback was starting, before the player was
+            // created, the player, element host and viewer are released here; Dispose releases
+            // and clears a player that already existed.
             if (ViewModel.IsDisposed && ViewModel.PViewer != null)
             {
                 ViewModel.StopMediaPlayer();
