@@ -420,8 +420,10 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
     /// </summary>
     private void InvokeFatalErrorOccured()
     {
-        // Queued to the thread pool so that handlers do not run on the connection or receiving
+        // The flag tells a caller who subscribes late, e.g. after a failing constructor. The event
+        // is queued to the thread pool so that handlers do not run on the connection or receiving
         // thread that failed and is still inside its catch block.
+        IsFatalErrorOccurred = true;
         System.Threading.ThreadPool.QueueUserWorkItem(_ =>
         {
             FatalErrorOccured.Raise(this, EventArgs.Empty);

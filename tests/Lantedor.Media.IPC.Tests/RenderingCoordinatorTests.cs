@@ -149,13 +149,11 @@ namespace Lantedor.Media.IPC.Tests
         public void SecondReceiverOnAPipeNameInUse_SignalsAFatalError(InterProcessCoordinatorType type)
         {
             string name = NewPipeName();
-            var fatal = new ManualResetEvent(false);
             using (RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.In, type, name, false))
             using (IRenderingCoordinator second = RenderingCoordinatorBuilder.GetCoordinator(InterProcessCoordinationPipeDirection.In, type, name, false))
             {
-                second.FatalErrorOccured += (s, e) => fatal.Set();
                 second.IsReadyToRender = true;
-                Assert.True(type == InterProcessCoordinatorType.NamedPipeAsync ? second.IsFatalErrorOccurred : fatal.WaitOne(5000), "no fatal error");
+                Assert.True(second.IsFatalErrorOccurred, "no fatal error");
             }
         }
 
