@@ -175,8 +175,8 @@ namespace LantedorPlugin.UI.Commands
 
         /// <summary>
         /// StartZoom, StopZoom and StartUnzoom differ only in the value passed to PtzWrapper.Zoom
-        /// (2, 0 and 1). A NullReferenceException from the call goes to Trace, not the plugin log,
-        /// and is swallowed.
+        /// (2, 0 and 1). An exception from the call goes to Trace, not the plugin log, and is
+        /// swallowed, since one left unhandled on a pool thread ends the process.
         /// </summary>
         void StartZoom(Object o) {
             if (_viewModel.IsDisposed == false && _viewModel.PtzWrapper != null)
@@ -184,7 +184,7 @@ namespace LantedorPlugin.UI.Commands
                 {
                     _viewModel.PtzWrapper.Zoom(2);
                 }
-                catch (NullReferenceException e)
+                catch (Exception e)
                 {
                     Trace.Write(e.Message);
                 }
@@ -196,7 +196,7 @@ namespace LantedorPlugin.UI.Commands
                 {
                     _viewModel.PtzWrapper.Zoom(0);
                 }
-                catch (NullReferenceException e)
+                catch (Exception e)
                 {
                     Trace.Write(e.Message);
                 }
@@ -208,7 +208,7 @@ namespace LantedorPlugin.UI.Commands
                 {
                     _viewModel.PtzWrapper.Zoom(1);
                 }
-                catch (NullReferenceException e)
+                catch (Exception e)
                 {
                     Trace.Write(e.Message);
                 }
