@@ -895,38 +895,35 @@ namespace Lantedor.Media.Rendering
 							}
 							try
 							{
-								var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
-								int minByteBytes;
-								try
-								{
-								    // The destination size is width * height * 4 bytes; a 640x480
-								    // frame gives 1,228,800.
-								    minByteBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
-								    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
-																, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
-																, frameBuffer.VideoFrame.Size.Width
-																, frameBuffer.VideoFrame.Size.Height
-                                                                , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, minByteBytes);
-								}
-								catch (AccessViolationException)
-								{
-								    //if asmLut fails, the frame is skipped.
-								    //Note this can happen when resizing our view frequently.
-								    m_lastFrameRendered = true;
-								    return;
-								}
-								int widthToUpdate = 0;
-								int heightToUpdate = 0;
-								// The dirty rectangle covers the frame from the top-left corner, so
-								// WPF redraws exactly the pixels just written.
-								var refreshRectangle = new Int32Rect(widthToUpdate, heightToUpdate, frameBuffer.VideoFrame.Size.Width, frameBuffer.VideoFrame.Size.Height);
-								m_memory.WriteableBitmap.AddDirtyRect(refreshRectangle);
+							    var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
+							    int minByteBytes;
+							    // The destination size is width * height * 4 bytes; a 640x480
+							    // frame gives 1,228,800.
+							    minByteBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
+							    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
+															, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
+															, frameBuffer.VideoFrame.Size.Width
+															, frameBuffer.VideoFrame.Size.Height
+                                                            , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, minByteBytes);
+							    int widthToUpdate = 0;
+							    int heightToUpdate = 0;
+							    // The dirty rectangle covers the frame from the top-left corner, so
+							    // WPF redraws exactly the pixels just written.
+							    var refreshRectangle = new Int32Rect(widthToUpdate, heightToUpdate, frameBuffer.VideoFrame.Size.Width, frameBuffer.VideoFrame.Size.Height);
+							    m_memory.WriteableBitmap.AddDirtyRect(refreshRectangle);
+							}
+							catch (AccessViolationException)
+							{
+							    //if asmLut fails, the frame is skipped.
+							    //Note this can happen when resizing our view frequently.
+							    m_lastFrameRendered = true;
+							    return;
 							}
 							finally
 							{
-								// Unlocked also when the conversion or the dirty rectangle throws, so the
-								// bitmap is not left locked.
-								m_memory.WriteableBitmap.Unlock();
+							    // Unlocked also when the conversion or the dirty rectangle throws, so the
+							    // bitmap is not left locked.
+							    m_memory.WriteableBitmap.Unlock();
 							}
 
 							// Mirror surfaces are pointed at the bitmap on every frame, so a
