@@ -285,12 +285,12 @@ namespace Lantedor.Media.Rendering
             {
                 // The frame is written byte by byte through the mapped view, and a zero in every
                 // byte gives black Bgr32 pixels.
-                byte* intPtr = (byte*)this.Map;
+                byte* pixelByte = (byte*)this.Map;
 
                 for (int i = 0; i < this.FrameSizeInBytes; ++i)
                 {
-                    *intPtr = 0;
-                    ++intPtr;
+                    *pixelByte = 0;
+                    ++pixelByte;
                 }
 
                 // Invalidate has to run on the bitmap's dispatcher thread, so it is called

@@ -896,15 +896,15 @@ namespace Lantedor.Media.Rendering
 							try
 							{
 							    var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
-							    int minByteBytes;
+							    int destSizeBytes;
 							    // The destination size is width * height * 4 bytes; a 640x480
 							    // frame gives 1,228,800.
-							    minByteBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
+							    destSizeBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
 							    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
 															, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
 															, frameBuffer.VideoFrame.Size.Width
 															, frameBuffer.VideoFrame.Size.Height
-                                                            , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, minByteBytes);
+                                                            , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, destSizeBytes);
 							    int widthToUpdate = 0;
 							    int heightToUpdate = 0;
 							    // The dirty rectangle covers the frame from the top-left corner, so
