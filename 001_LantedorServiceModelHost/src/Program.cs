@@ -115,11 +115,11 @@ namespace Lantedor.ServiceModel.Host
             if (ex != null)
             {
                 // The domain id is null if the failure came before the arguments were parsed.
-                s_logger.TraceFatal(ex, "UnhandledException ServiceDomain '{0}'.", s_serviceDomainId?.ToString());
+                s_logger.TraceFatal(ex, "UnhandledException ServiceDomain '{0}'.", s_serviceDomainId);
             }
             else
             {
-                s_logger.TraceFatal("UnhandledException ServiceDomain '{0}': [No Exception]", s_serviceDomainId?.ToString());
+                s_logger.TraceFatal("UnhandledException ServiceDomain '{0}': [No Exception]", s_serviceDomainId);
             }
 
             s_memoryDumpManager.CreateDump(Process.GetCurrentProcess(), ex);
