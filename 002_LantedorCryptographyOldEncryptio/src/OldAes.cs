@@ -14,16 +14,12 @@ namespace Lantedor.Cryptography.OldEncryption
 
 		public override ICryptoTransform CreateEncryptor(byte[] rgbKey, byte[] rgbIV)
 		{
-			var result = new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Encrypt);
-
-			return result;
+			return new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Encrypt);
 		}
 
 		public override ICryptoTransform CreateDecryptor(byte[] rgbKey, byte[] rgbIV)
 		{
-			var result = new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Decrypt);
-
-			return result;
+			return new OldAesCryptoTransform(rgbKey, rgbIV, OldAesCryptoTransform.EncryptionDirection.Decrypt);
 		}
 
 		public override void GenerateKey()
