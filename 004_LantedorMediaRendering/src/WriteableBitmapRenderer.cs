@@ -266,20 +266,14 @@ namespace Lantedor.Media.Rendering
         {
             try
             {
-                var y = yuvFrame.Y;
-                var strideY = yuvFrame.StrideY;
-                var u = yuvFrame.U;
-                var v = yuvFrame.V;
-                var strideUv = yuvFrame.StrideUV;
-
                 // Converts the Y, U and V planes straight into the back buffer, passing its byte
                 // size as the limit for the destination.
                 YuvToRgb.ConvertIYUVToRGBA32_AsmLut(
-                    y,
-                    strideY,
-                    u,
-                    v,
-                    strideUv,
+                    yuvFrame.Y,
+                    yuvFrame.StrideY,
+                    yuvFrame.U,
+                    yuvFrame.V,
+                    yuvFrame.StrideUV,
                     frameBuffer.VideoFrame.Size.Width,
                     frameBuffer.VideoFrame.Size.Height,
                     yuvFrame.IsYuv422,

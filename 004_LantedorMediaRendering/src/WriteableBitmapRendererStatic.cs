@@ -896,20 +896,17 @@ namespace Lantedor.Media.Rendering
 							try
 							{
 							    var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
-							    int destSizeBytes;
 							    // The destination size is width * height * 4 bytes; a 640x480
 							    // frame gives 1,228,800.
-							    destSizeBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
+							    int destSizeBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
 							    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
 															, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
 															, frameBuffer.VideoFrame.Size.Width
 															, frameBuffer.VideoFrame.Size.Height
                                                             , yuvFrame.IsYuv422, m_memory.WriteableBitmap.BackBuffer, destSizeBytes);
-							    int widthToUpdate = 0;
-							    int heightToUpdate = 0;
 							    // The dirty rectangle covers the frame from the top-left corner, so
 							    // WPF redraws exactly the pixels just written.
-							    var refreshRectangle = new Int32Rect(widthToUpdate, heightToUpdate, frameBuffer.VideoFrame.Size.Width, frameBuffer.VideoFrame.Size.Height);
+							    var refreshRectangle = new Int32Rect(0, 0, frameBuffer.VideoFrame.Size.Width, frameBuffer.VideoFrame.Size.Height);
 							    m_memory.WriteableBitmap.AddDirtyRect(refreshRectangle);
 							}
 							catch (AccessViolationException)
