@@ -237,8 +237,8 @@ namespace Lantedor.Media.IPC
                             {
                                 m_readBytesDelegate = () =>
                                     {
-                                        var current = BitConverter.ToInt64(m_latestReceivedBytes, 0);
-                                        InvokeRenderNextFrameNeededWithTime(new FrameTimeEventArgs(new DateTime(current)));
+                                        var ticks = BitConverter.ToInt64(m_latestReceivedBytes, 0);
+                                        InvokeRenderNextFrameNeededWithTime(new FrameTimeEventArgs(new DateTime(ticks)));
                                     };
                             }
                             else

@@ -143,7 +143,7 @@ namespace Lantedor.Media.IPC
                 m_clientStream.Connect();
                 // Starts the read loop that keeps m_readyToRender in step with the server's status
                 // bytes.
-                m_clientStream.BeginRead(m_latestReceivedBytes, 0, ReceiveSize, OnDataReceivedFromClient, m_clientStream);
+                m_clientStream.BeginRead(m_latestReceivedBytes, 0, ReceiveSize, OnDataReceivedFromServer, m_clientStream);
 
                 m_logger.TraceInformation("DecodedFramesSender succfessully connected");
             }
@@ -204,11 +204,11 @@ namespace Lantedor.Media.IPC
             }
         }
 
-        void OnDataReceivedFromClient(IAsyncResult ar)
+        void OnDataReceivedFromServer(IAsyncResult ar)
         {
             // Starts true and turns false on an exception or at the end of the stream, which
             // stops the loop.
-            bool isReadSucceded = true;
+            bool isReadSuccessful = true;
             NamedPipeClientStream stream = ar.AsyncState as NamedPipeClientStream;
             if (stream == null)
             {
@@ -219,8 +219,8 @@ namespace Lantedor.Media.IPC
             {
                 int numberOfBytesRead = stream.EndRead(ar);
                 // A zero-byte read is the end of the stream: the server has gone.
-                isReadSucceded = numberOfBytesRead > 0;
-                if (isReadSucceded)
+                isReadSuccessful = numberOfBytesRead > 0;
+                if (isReadSuccessful)
                 {
                     // Only exactly 1 means ready; 0 or any other value clears the flag.
                     m_readyToRender = m_latestReceivedBytes[0] == 1;
@@ -229,7 +229,7 @@ namespace Lantedor.Media.IPC
             catch (Exception ex)
             {
                 m_logger.TraceWarning(ex, "Error while receiving from the client stream");
-                isReadSucceded = false;
+                isReadSuccessful = false;
             }
             finally
             {
@@ -238,9 +238,9 @@ namespace Lantedor.Media.IPC
                 m_lock.EnterReadLock();
                 try
                 {
-                    if (isReadSucceded && stream.IsConnected)
+                    if (isReadSuccessful && stream.IsConnected)
                     {
-                        stream.BeginRead(m_latestReceivedBytes, 0, ReceiveSize, OnDataReceivedFromClient, stream);
+                        stream.BeginRead(m_latestReceivedBytes, 0, ReceiveSize, OnDataReceivedFromServer, stream);
                     }                    
                 }
                 finally

@@ -88,7 +88,7 @@ namespace Lantedor.Media.IPC
         {
             // Runs on the thread pool so the constructor returns at once, while WaitForConnection
             // blocks until the receiving process connects.
-            ThreadPool.QueueUserWorkItem((param0) =>
+            ThreadPool.QueueUserWorkItem((state) =>
             {
                 try
                 {
