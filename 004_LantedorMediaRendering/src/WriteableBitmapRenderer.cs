@@ -21,7 +21,6 @@ namespace Lantedor.Media.Rendering
     using Lantedor.Codec.Video;
     using Lantedor.Drawing;
     using Lantedor.Media.Rendering.Transforms;
-    using Lantedor.Memory;
     using Lantedor.Utils;
     using Lantedor.Video;
     using Size = System.Drawing.Size;
@@ -249,7 +248,7 @@ namespace Lantedor.Media.Rendering
                         frameBuffer.VideoFrame.Dispose();
                     }
 
-                    ((IBuffer)frameBuffer).Release();
+                    frameBuffer.Release();
                 }
             }));
 

@@ -280,7 +280,7 @@ namespace Lantedor.Media.Rendering
 			// return.
 			lock (m_lock)
 			{
-				if (m_isDisposed || pictureData == (void*)IntPtr.Zero || dataSize == 0) return false;
+				if (m_isDisposed || pictureData == null || dataSize == 0) return false;
 
 				bool stopsExecution;
 				var result = RenderImageFirstPart(rawWidth, rawHeight, viewableWidth, viewableHeight, out stopsExecution);
@@ -393,7 +393,7 @@ namespace Lantedor.Media.Rendering
 					{
 						m_uiDispatcher.BeginInvoke(cleaning);
 					}
-					((IDisposable)Logger).Dispose();
+					Logger.Dispose();
 				}
 				// Runs on both dispose paths to release the bitmap memory; the flag set next makes
 				// both render entry points refuse further frames.
