@@ -247,11 +247,10 @@ namespace LantedorPlugin
             }
 
             XElement toReturn = new XElement("addnodes", root);
-            XDocument addnodeXml = new XDocument(
+            return new XDocument(
                                                     new XDeclaration("1.0", "utf-8", "yes"),
                                                     toReturn
                                                   );
-            return addnodeXml;
         }
 
         private static ResultCode GetCameraList(ServerModel server, out Array cameraList)

@@ -176,13 +176,11 @@ namespace LantedorPlugin.Actions
                                                new XElement("postevent", this.PostEvent) };
             }
 
-            XDocument xDoc = new XDocument(new XDeclaration("1.0", "utf-8", "yes"),
+            return new XDocument(new XDeclaration("1.0", "utf-8", "yes"),
                                   new XElement(XML_Action,
                                       new XElement(XML_ActionType, (short)VideoAction.DisplayVideoClip),
                                       new XElement(XML_RETRIEVAL_TIME, this.RetrievalTime),
                                       videoDetail));
-
-            return xDoc;
         }
 
         public static DisplayVideoClipAction CreateFromXML(string actionConfig)

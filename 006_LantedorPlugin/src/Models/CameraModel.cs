@@ -186,7 +186,7 @@ namespace LantedorPlugin.Models
             // LogicalId or Name becomes an empty element, which reads back as null and as an empty
             // string respectively. The bool is written as "true" or "false", which
             // Convert.ToBoolean accepts.
-            var xClientOptions = new XElement(XML_ROOT,
+            return new XElement(XML_ROOT,
                                      Server.ToXmlElement(),
                                      new XElement(XML_NAME, this.Name),
                                      new XElement(XML_DEVICE_ID, this.DeviceId),
@@ -198,7 +198,6 @@ namespace LantedorPlugin.Models
                                      new XElement(XML_ISPTZ, IsPtzEnabled),
                                      new XElement(XML_RECORD_EVENTID, RecordEventId),
                                      new XElement(XML_STATEMONITORED, true));
-            return xClientOptions;
         }
 
         /// <summary>
@@ -210,11 +209,10 @@ namespace LantedorPlugin.Models
         {
             // The document root is the camera element, which is what Parse(XDocument) hands to the
             // element parser.
-            var xClientOptionsDoc = new XDocument(
+            return new XDocument(
                 new XDeclaration("1.0", "utf-8", "yes"),
                 ToXmlElement()
                 );
-            return xClientOptionsDoc;
         }
 
         /// <summary>
@@ -230,7 +228,7 @@ namespace LantedorPlugin.Models
             // constructed values. Missing children give empty strings, a null logical id, global
             // number 0, no PTZ and event id -1. Malformed numbers or booleans throw from Convert,
             // which TryParse turns into false; a malformed logical id instead becomes null.
-            var camera = new CameraModel
+            return new CameraModel
             {
                 Name = camerXml.Element(XML_NAME) != null ? camerXml.Element(XML_NAME).Value : string.Empty,
                 DeviceId = camerXml.Element(XML_DEVICE_ID) != null ? camerXml.Element(XML_DEVICE_ID).Value : string.Empty,
@@ -243,8 +241,6 @@ namespace LantedorPlugin.Models
                 RecordEventId = camerXml.Element(XML_RECORD_EVENTID) != null ? Convert.ToInt64(camerXml.Element(XML_RECORD_EVENTID).Value) : -1,
                 Server = ServerModel.Parse(camerXml.Element(XML_SERVER)),
             };
-
-            return camera;
         }
 
         /// <summary>

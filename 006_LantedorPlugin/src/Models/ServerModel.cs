@@ -102,8 +102,7 @@ namespace LantedorPlugin.Models
 
         public XDocument ToXmlDocument()
         {
-            var result = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), ToXmlElement());
-            return result;
+            return new XDocument(new XDeclaration("1.0", "utf-8", "yes"), ToXmlElement());
         }
 
         /// <summary>
@@ -112,7 +111,7 @@ namespace LantedorPlugin.Models
         /// </summary>
         public XElement ToXmlElement()
         {
-            var result = new XElement(XML_ROOT,
+            return new XElement(XML_ROOT,
                                       new XElement(XML_HOST, new XAttribute(XML_URL, HostOrIP)),
                                       new XElement(XML_IPHOST, IPfromHost),
                                       new XElement(XML_PORT, Port),
@@ -120,8 +119,6 @@ namespace LantedorPlugin.Models
                                       new XElement(XML_PASSWORD, Password),
                                       new XElement("StateMonitored", true)
                 );
-
-            return result;
         }
 
         /// <summary>
@@ -184,8 +181,7 @@ namespace LantedorPlugin.Models
         {
             Guard.ArgumentIsNotNull(server1, "server1");
             Guard.ArgumentIsNotNull(server2, "server2");
-            bool result = server1.HostOrIP == server2.HostOrIP;
-            return result;
+            return server1.HostOrIP == server2.HostOrIP;
         }
 
         public string GetIdString()

@@ -74,8 +74,7 @@ namespace LantedorPlugin.UI.ViewModels
             {
                 // PresetId is already whole because the setter truncates it, so Convert.ToInt32
                 // does no rounding here.
-                XDocument doc = GotoPresetAction.GeneratePresetActionXml(Convert.ToInt32(this.PresetId));
-                return doc;
+                return GotoPresetAction.GeneratePresetActionXml(Convert.ToInt32(this.PresetId));
             }
         }
 
