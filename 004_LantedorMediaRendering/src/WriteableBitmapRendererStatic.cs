@@ -898,7 +898,7 @@ namespace Lantedor.Media.Rendering
 							    var yuvFrame = (IYuvFrame)frameBuffer.VideoFrame;
 							    // The destination size is width * height * 4 bytes; a 640x480
 							    // frame gives 1,228,800.
-							    int destSizeBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*4;
+							    int destSizeBytes = frameBuffer.VideoFrame.Size.Width*frameBuffer.VideoFrame.Size.Height*BytesPerPixel;
 							    YuvToRgb.ConvertIYUVToRGBA32_AsmLut( yuvFrame.Y, yuvFrame.StrideY
 															, yuvFrame.U, yuvFrame.V, yuvFrame.StrideUV
 															, frameBuffer.VideoFrame.Size.Width
