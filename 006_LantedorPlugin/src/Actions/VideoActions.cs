@@ -126,12 +126,12 @@ namespace LantedorPlugin.Actions
         /// <summary>
         /// Defaults to a clip around the current time, with 30 seconds before and 30 seconds after.
         /// </summary>
-        public DisplayVideoClipAction(): this(DateTime.Now, 30, 30)
+        public DisplayVideoClipAction(): this(DateTime.Now, ClipDefaultIntervalTime, ClipDefaultIntervalTime)
         {
         }
 
         public DisplayVideoClipAction(DateTime retrievalTime)
-            : this(retrievalTime, 30, 30)
+            : this(retrievalTime, ClipDefaultIntervalTime, ClipDefaultIntervalTime)
         {
         }
 
