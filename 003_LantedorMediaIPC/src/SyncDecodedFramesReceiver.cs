@@ -234,7 +234,7 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
                     }
                     else
                     {
-                        m_readBytesDelegate = (InvokeRenderNextFrameNeeded);
+                        m_readBytesDelegate = InvokeRenderNextFrameNeeded;
                     }
 
                     // Started only here, after both connections and the handler exist, so the loop
@@ -424,7 +424,7 @@ public class SyncDecodedFramesReceiver : IRenderingCoordinator, IDisposable
         // is queued to the thread pool so that handlers do not run on the connection or receiving
         // thread that failed and is still inside its catch block.
         IsFatalErrorOccurred = true;
-        System.Threading.ThreadPool.QueueUserWorkItem(_ =>
+        ThreadPool.QueueUserWorkItem(_ =>
         {
             FatalErrorOccured.Raise(this, EventArgs.Empty);
         });
