@@ -106,8 +106,8 @@ namespace LantedorPlugin.UI.Views
                  // container. For example, with an 800x480 container the scale is max(0.75, 1.0) =
                  // 1.0, which gives a 600x480 picture.
                  var videoScale = DEFAULT_WIDTH / containerViewSize.Width;
-                 if (DEFAULT_HEIGHT / (double)containerViewSize.Height > videoScale)
-                     videoScale = DEFAULT_HEIGHT / (double)containerViewSize.Height;
+                 if (DEFAULT_HEIGHT / containerViewSize.Height > videoScale)
+                     videoScale = DEFAULT_HEIGHT / containerViewSize.Height;
                  var fitToZoomLevelSize = new System.Drawing.Size((int)(DEFAULT_WIDTH / videoScale), (int)(DEFAULT_HEIGHT / videoScale));
               
                  switch (_viewModel.DisplayMode)
@@ -153,7 +153,7 @@ namespace LantedorPlugin.UI.Views
             if (width > StateBoder.BorderThickness.Left*2)
                 if (height > StateBoder.BorderThickness.Top*2)
                 {
-                    wfh.Width = width - StateBoder.BorderThickness.Left*2;;
+                    wfh.Width = width - StateBoder.BorderThickness.Left*2;
                     wfh.Height = height - StateBoder.BorderThickness.Top*2;
                 }
         }
