@@ -247,14 +247,14 @@ namespace LantedorPlugin.Models
         /// Parse the Xml document to camera model
         /// 
         /// </summary>
-        public static CameraModel Parse(XDocument serverConfiguration)
+        public static CameraModel Parse(XDocument cameraConfiguration)
         {
             // A null document yields null instead of throwing.
             CameraModel camera = null;
 
-            if (serverConfiguration != null)
+            if (cameraConfiguration != null)
             {
-                camera = Parse(serverConfiguration.Root);
+                camera = Parse(cameraConfiguration.Root);
             }
 
             return camera;
@@ -287,11 +287,11 @@ namespace LantedorPlugin.Models
         /// errorMessage is always left empty. Parse(XElement) either throws or returns a new
         /// camera, so this returns true whenever parsing succeeds and lets parse exceptions escape.
         /// </summary>
-        public static bool Validate(XElement serverConfiguration, out string errorMessage)
+        public static bool Validate(XElement cameraConfiguration, out string errorMessage)
         {
             errorMessage = string.Empty;
             bool hasValidate = false;
-            var camera = Parse(serverConfiguration);
+            var camera = Parse(cameraConfiguration);
             if (camera != null)
             {
                 hasValidate = true;

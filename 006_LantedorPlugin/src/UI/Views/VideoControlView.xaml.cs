@@ -29,7 +29,7 @@ namespace LantedorPlugin.UI.Views
         /// WINDOW_TITLE_TIMER is the timer interval in milliseconds, so the title refreshes about
         /// 16 times a second.
         /// </summary>
-        private const int MINIMUM_CONTROL_WIDTH = 300,
+        private const int MINIMUM_CONTROL_HEIGHT = 300,
                           DEFAULT_HEIGHT = 480,
                           DEFAULT_WIDTH = 600,
                           STRING_SIZE = 256,
@@ -119,24 +119,24 @@ namespace LantedorPlugin.UI.Views
                          if (fitToZoomLevelSize.Width < 375)
                              fitToZoomLevelSize.Width = 375;
 
-                         if (fitToZoomLevelSize.Height <= VideoControlView.MINIMUM_CONTROL_WIDTH)
-                             fitToZoomLevelSize.Height = VideoControlView.MINIMUM_CONTROL_WIDTH;
+                         if (fitToZoomLevelSize.Height <= VideoControlView.MINIMUM_CONTROL_HEIGHT)
+                             fitToZoomLevelSize.Height = VideoControlView.MINIMUM_CONTROL_HEIGHT;
                          break;
 
                      case DisplayMode.LiveVideo:
                          if (fitToZoomLevelSize.Width < 375)
                              fitToZoomLevelSize.Width = 375;
 
-                         if (fitToZoomLevelSize.Height <= VideoControlView.MINIMUM_CONTROL_WIDTH)
-                             fitToZoomLevelSize.Height = VideoControlView.MINIMUM_CONTROL_WIDTH;
+                         if (fitToZoomLevelSize.Height <= VideoControlView.MINIMUM_CONTROL_HEIGHT)
+                             fitToZoomLevelSize.Height = VideoControlView.MINIMUM_CONTROL_HEIGHT;
                          break;
                      case DisplayMode.ReplayRecordedVideo:
                      default:
                          if (fitToZoomLevelSize.Width < 375)
                              fitToZoomLevelSize.Width = 375;
 
-                         if (fitToZoomLevelSize.Height <= VideoControlView.MINIMUM_CONTROL_WIDTH)
-                             fitToZoomLevelSize.Height = VideoControlView.MINIMUM_CONTROL_WIDTH;
+                         if (fitToZoomLevelSize.Height <= VideoControlView.MINIMUM_CONTROL_HEIGHT)
+                             fitToZoomLevelSize.Height = VideoControlView.MINIMUM_CONTROL_HEIGHT;
                          break;
                  }
                  SetVideoPictureboxSize(fitToZoomLevelSize.Width, fitToZoomLevelSize.Height);
@@ -320,14 +320,14 @@ namespace LantedorPlugin.UI.Views
             {
                 if (!_viewModel.IsDisposed && _viewModel.PViewer != null && _viewModel.PlayResult == PlayResult.PlayResult_Success)
                 {
-                    string lastRenderFrame = null;
-                    DateTime lastRecordFrame = _viewModel.PViewer.LastRenderedFrameTime;
+                    string lastFrameText = null;
+                    DateTime lastFrameTime = _viewModel.PViewer.LastRenderedFrameTime;
                     // The time is compared before it is made local, and uses the invariant culture
                     // so the title format does not depend on the user's locale.
-                    if (lastRecordFrame != INVALID_DATE)
-                        lastRenderFrame = lastRecordFrame.ToLocalTime().ToString(CultureInfo.InvariantCulture);
+                    if (lastFrameTime != INVALID_DATE)
+                        lastFrameText = lastFrameTime.ToLocalTime().ToString(CultureInfo.InvariantCulture);
 
-                    SetWindowText(parent, String.Format("{0} - [ {1} ] {2}", _startCaption, dataContext.CameraModel.Name, lastRenderFrame));
+                    SetWindowText(parent, String.Format("{0} - [ {1} ] {2}", _startCaption, dataContext.CameraModel.Name, lastFrameText));
                 }
                 else
                     SetWindowText(parent, String.Format("{0} - [ {1} ]", _startCaption, dataContext.CameraModel.Name));

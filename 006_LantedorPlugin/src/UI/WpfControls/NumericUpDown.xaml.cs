@@ -14,7 +14,7 @@ namespace LantedorPlugin.UI.WpfControls
         /// </summary>
         public static readonly DependencyProperty ValueProperty = 
             DependencyProperty.Register("Value", typeof(decimal), typeof(NumericUpDown), 
-                                         new UIPropertyMetadata(new decimal(0), new PropertyChangedCallback(SelectedDateChanged)));
+                                         new UIPropertyMetadata(new decimal(0), new PropertyChangedCallback(SelectedValueChanged)));
 
         public decimal Value
         {
@@ -31,7 +31,7 @@ namespace LantedorPlugin.UI.WpfControls
         /// Pushes a bound Value into the hosted box; the equality check keeps the box's
         /// ValueChanged from echoing back and looping.
         /// </summary>
-        private static void SelectedDateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        private static void SelectedValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var ctrl = (NumericUpDown)d;
             // The WinForms setter throws outside the box's Minimum and Maximum (0 to 100 by
