@@ -44,8 +44,8 @@ namespace LantedorPlugin
                     // The sequence list fills in asynchronously after PlayArchive, so it is polled
                     // for up to 5 seconds, every 250 ms. If it is still empty, the result is
                     // NoReplayVideo.
-                    DateTime _endTime = DateTime.Now + TimeSpan.FromSeconds(5);
-                    while (rangeList.Count == 0 && DateTime.Now < _endTime)
+                    DateTime waitEnd = DateTime.Now + TimeSpan.FromSeconds(5);
+                    while (rangeList.Count == 0 && DateTime.Now < waitEnd)
                     {
                         rangeList = mPlayer.PlaybackSequencesList;
                         Thread.Sleep(250);
@@ -258,7 +258,7 @@ namespace LantedorPlugin
             cameraList = null;
             int rowIndex = 0;
             // The buffer starts with room for 100 cameras and doubles whenever a row finds it full.
-            CameraDetails[] _cameraList = new CameraDetails[100];
+            CameraDetails[] cameraDetails = new CameraDetails[100];
             EntityConfigurationQuery report = server.NVR.ReportManager.CreateReportQuery(ReportType.Configuration) as EntityConfigurationQuery;
             if (report != null)
             {
@@ -284,8 +284,8 @@ namespace LantedorPlugin
                     c.IsPTZEnabled = camera.IsPtz;
                     c.PtzID = "";
 
-                    if (rowIndex == _cameraList.Length) Array.Resize(ref _cameraList, rowIndex * 2);
-                    _cameraList.SetValue(c, rowIndex);
+                    if (rowIndex == cameraDetails.Length) Array.Resize(ref cameraDetails, rowIndex * 2);
+                    cameraDetails.SetValue(c, rowIndex);
 
                     rowIndex += 1;
                 }
@@ -293,7 +293,7 @@ namespace LantedorPlugin
             
             // Success is returned even when the query could not be created. In that case the array
             // holds only empty slots.
-            cameraList = _cameraList;
+            cameraList = cameraDetails;
             return ResultCode.ResultCode_Success;
         }
     }

@@ -219,10 +219,10 @@ namespace LantedorPlugin.Models
         /// Parse from xml element to instance of CameraModel
         /// 
         /// </summary>
-        public static CameraModel Parse(XElement camerXml)
+        public static CameraModel Parse(XElement cameraXml)
         {
             new LantedorApiWrapper();
-            Helpers.Guard.ArgumentIsNotNull(camerXml, "camerXml");
+            Helpers.Guard.ArgumentIsNotNull(cameraXml, "cameraXml");
             // The object initializer runs after the parameterless constructor, so every listed
             // field replaces its placeholder, while IsActive, Mode and the replay times keep their
             // constructed values. Missing children give empty strings, a null logical id, global
@@ -230,16 +230,16 @@ namespace LantedorPlugin.Models
             // which TryParse turns into false; a malformed logical id instead becomes null.
             return new CameraModel
             {
-                Name = camerXml.Element(XML_NAME) != null ? camerXml.Element(XML_NAME).Value : string.Empty,
-                DeviceId = camerXml.Element(XML_DEVICE_ID) != null ? camerXml.Element(XML_DEVICE_ID).Value : string.Empty,
-                LogicalId = camerXml.Element(XML_LOGICAL_ID) != null ? ToNullableInt32(camerXml.Element(XML_LOGICAL_ID).Value) : null,
-                PtzId = camerXml.Element(XML_PTZ_ID) != null ? camerXml.Element(XML_PTZ_ID).Value : string.Empty,
-                GlobalNumber = camerXml.Element(XML_GLOBAL_ID) != null ? Convert.ToInt64(camerXml.Element(XML_GLOBAL_ID).Value) : 0,
-                PreRecordTime = new RecordTime(camerXml, XML_PRE_RECORD_TIME),
-                PostRecordTime = new RecordTime(camerXml, XML_POST_RECORD_TIME),
-                IsPtzEnabled = camerXml.Element(XML_ISPTZ) != null ? Convert.ToBoolean(camerXml.Element(XML_ISPTZ).Value) : false,
-                RecordEventId = camerXml.Element(XML_RECORD_EVENTID) != null ? Convert.ToInt64(camerXml.Element(XML_RECORD_EVENTID).Value) : -1,
-                Server = ServerModel.Parse(camerXml.Element(XML_SERVER)),
+                Name = cameraXml.Element(XML_NAME) != null ? cameraXml.Element(XML_NAME).Value : string.Empty,
+                DeviceId = cameraXml.Element(XML_DEVICE_ID) != null ? cameraXml.Element(XML_DEVICE_ID).Value : string.Empty,
+                LogicalId = cameraXml.Element(XML_LOGICAL_ID) != null ? ToNullableInt32(cameraXml.Element(XML_LOGICAL_ID).Value) : null,
+                PtzId = cameraXml.Element(XML_PTZ_ID) != null ? cameraXml.Element(XML_PTZ_ID).Value : string.Empty,
+                GlobalNumber = cameraXml.Element(XML_GLOBAL_ID) != null ? Convert.ToInt64(cameraXml.Element(XML_GLOBAL_ID).Value) : 0,
+                PreRecordTime = new RecordTime(cameraXml, XML_PRE_RECORD_TIME),
+                PostRecordTime = new RecordTime(cameraXml, XML_POST_RECORD_TIME),
+                IsPtzEnabled = cameraXml.Element(XML_ISPTZ) != null ? Convert.ToBoolean(cameraXml.Element(XML_ISPTZ).Value) : false,
+                RecordEventId = cameraXml.Element(XML_RECORD_EVENTID) != null ? Convert.ToInt64(cameraXml.Element(XML_RECORD_EVENTID).Value) : -1,
+                Server = ServerModel.Parse(cameraXml.Element(XML_SERVER)),
             };
         }
 

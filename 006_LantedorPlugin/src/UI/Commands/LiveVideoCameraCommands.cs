@@ -167,8 +167,8 @@ namespace LantedorPlugin.UI.Commands
                 {
                     // A zero value only stops zooming, on a dedicated thread rather than a pool
                     // thread.
-                    Thread StopThread = new Thread(new ParameterizedThreadStart(StopZoom));
-                    StopThread.Start();
+                    Thread stopThread = new Thread(new ParameterizedThreadStart(StopZoom));
+                    stopThread.Start();
                 }
             }
         }

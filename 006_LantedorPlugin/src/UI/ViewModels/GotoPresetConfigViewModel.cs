@@ -20,12 +20,12 @@ namespace LantedorPlugin.UI.ViewModels
         private BackgroundWorker isPtzCameraBackgroundWorker;
         private bool _isPtzCamera = false;
 
-        public GotoPresetConfigViewModel(GotoPresetAction action, XDocument XmlDeviceConfig)
+        public GotoPresetConfigViewModel(GotoPresetAction action, XDocument xmlDeviceConfig)
         {
             // Set before the worker starts, so IsPtzCamera and IsNotPtzCamera both read false
             // until the probe finishes and neither panel shows.
             IsConnectionProgress = true;
-            _xmlDeviceConfig = XmlDeviceConfig;
+            _xmlDeviceConfig = xmlDeviceConfig;
 
             //read actual status for isPtzCamera
             isPtzCameraBackgroundWorker = new BackgroundWorker();

@@ -409,7 +409,7 @@ namespace LantedorPlugin.UI.ViewModels
 			// from a worker thread re-enters on the UI thread and returns here.
 			if(videoPictureBox.InvokeRequired)
 			{
-				videoPictureBox.Invoke(new controlDelegate(CreateControl));
+				videoPictureBox.Invoke(new ControlDelegate(CreateControl));
 				return;
 			}
 
@@ -498,7 +498,7 @@ namespace LantedorPlugin.UI.ViewModels
 			}
 		}
 
-		private delegate void controlDelegate();
+		private delegate void ControlDelegate();
 	}
 
 }

@@ -40,11 +40,11 @@ namespace LantedorPlugin.UI.WinFormControls
         /// Edges are inclusive, so a point exactly on a boundary counts as inside; with shared
         /// edges the first region checked wins.
         /// </summary>
-        public static bool PointIsInRegion(Point position, Rect regionBoudary)
+        public static bool PointIsInRegion(Point position, Rect regionBoundary)
         {
             var responseIsInRegion =
-            (position.X < regionBoudary.Left || position.X > regionBoudary.Right ||
-             position.Y < regionBoudary.Top || position.Y > regionBoudary.Bottom) ? false : true;
+            (position.X < regionBoundary.Left || position.X > regionBoundary.Right ||
+             position.Y < regionBoundary.Top || position.Y > regionBoundary.Bottom) ? false : true;
 
             return responseIsInRegion;
         }
