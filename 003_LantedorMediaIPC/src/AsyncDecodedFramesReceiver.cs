@@ -86,7 +86,7 @@ namespace Lantedor.Media.IPC
         }
 
         /// <summary>
-        /// <see cref="IRenderingCoordinator.IsFatalErrorOccured"/>
+        /// <see cref="IRenderingCoordinator.IsFatalErrorOccurred"/>
         /// </summary>
         public bool IsFatalErrorOccurred { get; set; }
 
@@ -96,7 +96,7 @@ namespace Lantedor.Media.IPC
         public event EventHandler RenderNextFrameNeeded;
         
         /// <summary>
-        /// <see cref="IRenderingCoordinator.RenderNextFrameNeeded"/>
+        /// <see cref="IRenderingCoordinator.RenderNextFrameNeededWithTime"/>
         /// </summary>
         public event EventHandler<FrameTimeEventArgs> RenderNextFrameNeededWithTime;
         
