@@ -221,7 +221,6 @@ namespace LantedorPlugin.Models
         /// </summary>
         public static CameraModel Parse(XElement cameraXml)
         {
-            new LantedorApiWrapper();
             Helpers.Guard.ArgumentIsNotNull(cameraXml, "cameraXml");
             // The object initializer runs after the parameterless constructor, so every listed
             // field replaces its placeholder, while IsActive, Mode and the replay times keep their
