@@ -13,8 +13,8 @@ namespace Lantedor.Archiver.Common
         {
             byte[] guidArr = encoderId.ToByteArray();
 
-            guidArr[6] = (byte)0xBE;
-            guidArr[7] = (byte)0xBA;
+            guidArr[6] = 0xBE;
+            guidArr[7] = 0xBA;
 
             return new Guid(guidArr);
         }
@@ -33,8 +33,8 @@ namespace Lantedor.Archiver.Common
         {
             byte[] guidArr = encoderId.ToByteArray();
 
-            guidArr[6] = (byte)0xFF;
-            guidArr[7] = (byte)0xFF;
+            guidArr[6] = 0xFF;
+            guidArr[7] = 0xFF;
 
             return new Guid(guidArr);
         }

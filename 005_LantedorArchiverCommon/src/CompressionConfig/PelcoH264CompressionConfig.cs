@@ -46,9 +46,8 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             this.FrameRate = frameRate.HasValue ? frameRate.Value : 0;
             // A null keyframe interval becomes 0, not the default of 4.
             this.KeyframeInterval = keyframeInterval.HasValue ? keyframeInterval.Value : 0;
-            // The cast is redundant, since .Value is already KeyFrameIntervalMesure. A null
-            // measure falls back to Seconds.
-            this.KeyFrameIntervalMesure = keyframeIntervalMesure.HasValue ? (KeyFrameIntervalMesure)keyframeIntervalMesure.Value : KeyFrameIntervalMesure.Seconds;
+            // A null measure falls back to Seconds.
+            this.KeyFrameIntervalMesure = keyframeIntervalMesure.HasValue ? keyframeIntervalMesure.Value : KeyFrameIntervalMesure.Seconds;
             // A null bit rate gives 0, which matches the default.
             this.BitRate = bitRate.HasValue ? bitRate.Value : 0;
         }

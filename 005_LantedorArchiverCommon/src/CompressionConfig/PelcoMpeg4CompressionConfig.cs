@@ -48,7 +48,7 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             this.KeyframeInterval = keyframeInterval.HasValue ? keyframeInterval.Value : 0;
             // A null measure gives Seconds, even though the parameterless default is Images. A
             // null here changes how KeyframeInterval is interpreted.
-            this.KeyFrameIntervalMesure = keyframeIntervalMesure.HasValue ? (Enums.KeyFrameIntervalMesure)keyframeIntervalMesure.Value : Enums.KeyFrameIntervalMesure.Seconds;
+            this.KeyFrameIntervalMesure = keyframeIntervalMesure.HasValue ? keyframeIntervalMesure.Value : Enums.KeyFrameIntervalMesure.Seconds;
             // A null bit rate gives 0, replacing the default of 750. PresetNumber keeps its
             // default of 3.
             this.BitRate = bitRate.HasValue ? bitRate.Value : 0;

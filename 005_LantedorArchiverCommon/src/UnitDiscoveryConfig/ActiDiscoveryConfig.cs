@@ -58,7 +58,7 @@ namespace Lantedor.Archiver.Common.UnitDiscoveryConfig
 
         public static ActiDiscoveryConfig Deserialize(string xml)
         {
-            return (ActiDiscoveryConfig)SerializationHelper.Deserialize<ActiDiscoveryConfig>(xml);
+            return SerializationHelper.Deserialize<ActiDiscoveryConfig>(xml);
         }
 
         public string Serialize()

@@ -14,7 +14,7 @@ namespace Lantedor.Archiver.Common.UnitDiscoveryConfig
         /// </summary>
         public static ArchiverDiscoveryConfig Deserialize(string xml)
         {
-            return (ArchiverDiscoveryConfig)SerializationHelper.Deserialize<ArchiverDiscoveryConfig>(xml);
+            return SerializationHelper.Deserialize<ArchiverDiscoveryConfig>(xml);
         }
 
         public string Serialize()
