@@ -21,8 +21,8 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             ResolutionXPal = 0;
             ResolutionYPal = 0;
             IsImageCropped = false;
-            // 0x10 is 16, the same OmnicastValue the Sony configs use.
-            OmnicastValue = 0x10;
+            // 16 is the same OmnicastValue the Sony configs use.
+            OmnicastValue = 16;
             BitRate = 512;
             // The default floor is half of the 512 default bitrate.
             MinBitRate = 256;

@@ -20,7 +20,7 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             // The PAL resolution of 0x0 matches the other Panasonic configs.
             ResolutionYPal = 0;
             IsImageCropped = false;
-            OmnicastValue = 0x10;
+            OmnicastValue = 16;
             FrameRate = 30;
             // Here ImageQuality is a plain int and is stored under the same "Qtz" element name
             // that the MPEG4 and H264 classes use for an enum.

@@ -20,7 +20,7 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             // The PAL resolution of 0x0 matches the other Panasonic configs.
             ResolutionYPal = 0;
             IsImageCropped = false;
-            OmnicastValue = 0x10;
+            OmnicastValue = 16;
             BitRate = 512;
             ImageQuality = Enums.PanasonicImageQuality.Medium;
             KeyframeInterval = 1;

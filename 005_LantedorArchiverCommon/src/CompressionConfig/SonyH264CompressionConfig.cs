@@ -22,7 +22,7 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             ResolutionXPal = 0;
             ResolutionYPal = 0;
             IsImageCropped = false;
-            // 16 is the same OmnicastValue as 0x10 in the Panasonic configs.
+            // 16 is the same OmnicastValue as in the Panasonic configs.
             OmnicastValue = 16;
             // 512 appears in both Sony bitrate tables.
             BitRate = 512;

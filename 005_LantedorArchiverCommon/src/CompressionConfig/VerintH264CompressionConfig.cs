@@ -17,10 +17,10 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VerintH264CompressionConfig()
         {
-            base.ResolutionX = 0x160;
+            base.ResolutionX = 352;
             base.ResolutionY = 240;
-            base.ResolutionXPal = 0x160;
-            base.ResolutionYPal = 0x120;
+            base.ResolutionXPal = 352;
+            base.ResolutionYPal = 288;
             base.IsImageCropped = false;
             base.OmnicastValue = 2;
             this.BitRate = 600;

@@ -12,12 +12,12 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VivotekH264CompressionConfig()
         {
-            base.ResolutionX = 0x160;
+            base.ResolutionX = 352;
             base.ResolutionY = 240;
             base.ResolutionXPal = 0;
             base.ResolutionYPal = 0;
             base.IsImageCropped = false;
-            this.BitRate = 0x180;
+            this.BitRate = 384;
             this.FrameRate = 30;
             this.KeyframeInterval = 4;
             this.Quantization = 3;

@@ -10,12 +10,12 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VivotekMJPEGCompressionConfig()
         {
-            base.ResolutionX = 0x160;
+            base.ResolutionX = 352;
             base.ResolutionY = 240;
             base.ResolutionXPal = 0;
             base.ResolutionYPal = 0;
             base.IsImageCropped = false;
-            base.OmnicastValue = 0x11;
+            base.OmnicastValue = 17;
             this.FrameRate = 30;
             this.ImageQuality = 3;
         }

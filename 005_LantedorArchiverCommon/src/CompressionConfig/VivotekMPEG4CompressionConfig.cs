@@ -13,13 +13,13 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VivotekMPEG4CompressionConfig()
         {
-            base.ResolutionX = 0x160;
+            base.ResolutionX = 352;
             base.ResolutionY = 240;
             base.ResolutionXPal = 0;
             base.ResolutionYPal = 0;
             base.IsImageCropped = false;
-            base.OmnicastValue = 0x11;
-            this.BitRate = 0x180;
+            base.OmnicastValue = 17;
+            this.BitRate = 384;
             this.FrameRate = 30;
             this.ImageQuality = 3;
             this.KeyframeInterval = 4;

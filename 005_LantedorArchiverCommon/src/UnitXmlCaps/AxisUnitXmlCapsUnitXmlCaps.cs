@@ -27,9 +27,9 @@ namespace Lantedor.Archiver.Common.UnitXmlCaps
             this.ZeroConfSupported = true;
             this.ExternalPanTiltSupported = false;
             this.CleanupMaxAgeRangeMin = 0;
-            this.CleanupMaxAgeRangeMax = 0x1b58;
+            this.CleanupMaxAgeRangeMax = 7000;
             this.CleanupLevelRangeMin = 0;
-            this.CleanupLevelRangeMax = 0x63;
+            this.CleanupLevelRangeMax = 99;
             this.DigitalAutoTrackingSupported = false;
             this.ExternalCoaxPtzSupported = false;
         }
