@@ -17,12 +17,12 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VerintH264CompressionConfig()
         {
-            base.ResolutionX = 352;
-            base.ResolutionY = 240;
-            base.ResolutionXPal = 352;
-            base.ResolutionYPal = 288;
-            base.IsImageCropped = false;
-            base.OmnicastValue = 2;
+            this.ResolutionX = 352;
+            this.ResolutionY = 240;
+            this.ResolutionXPal = 352;
+            this.ResolutionYPal = 288;
+            this.IsImageCropped = false;
+            this.OmnicastValue = 2;
             this.BitRate = 600;
             this.FrameRate = 30;
             this.ImageQuality = 8;

@@ -12,11 +12,11 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VivotekH264CompressionConfig()
         {
-            base.ResolutionX = 352;
-            base.ResolutionY = 240;
-            base.ResolutionXPal = 0;
-            base.ResolutionYPal = 0;
-            base.IsImageCropped = false;
+            this.ResolutionX = 352;
+            this.ResolutionY = 240;
+            this.ResolutionXPal = 0;
+            this.ResolutionYPal = 0;
+            this.IsImageCropped = false;
             this.BitRate = 384;
             this.FrameRate = 30;
             this.KeyframeInterval = 4;

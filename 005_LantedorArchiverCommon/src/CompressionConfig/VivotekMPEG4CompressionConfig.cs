@@ -13,12 +13,12 @@ namespace Lantedor.Archiver.Common.CompressionConfig
         /// </summary>
         public VivotekMPEG4CompressionConfig()
         {
-            base.ResolutionX = 352;
-            base.ResolutionY = 240;
-            base.ResolutionXPal = 0;
-            base.ResolutionYPal = 0;
-            base.IsImageCropped = false;
-            base.OmnicastValue = 17;
+            this.ResolutionX = 352;
+            this.ResolutionY = 240;
+            this.ResolutionXPal = 0;
+            this.ResolutionYPal = 0;
+            this.IsImageCropped = false;
+            this.OmnicastValue = 17;
             this.BitRate = 384;
             this.FrameRate = 30;
             this.ImageQuality = 3;
