@@ -102,7 +102,7 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             {
                 // The XML holds 0 or 1 instead of a boolean. Any nonzero value read from a file
                 // reads back as true.
-                VariableBitRateSerialized = (true == value)? 1 : 0; 
+                VariableBitRateSerialized = value ? 1 : 0;
             }
         }
    
@@ -124,7 +124,7 @@ namespace Lantedor.Archiver.Common.CompressionConfig
             {
                 // A setter always writes exactly 0 or 1, even though the getter accepts any
                 // nonzero value.
-                InitializedSerialized = (true == value) ? 1 : 0; ;
+                InitializedSerialized = value ? 1 : 0;
             }
         }
         

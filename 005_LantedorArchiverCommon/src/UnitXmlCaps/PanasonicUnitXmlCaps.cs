@@ -144,7 +144,7 @@ namespace Lantedor.Archiver.Common.UnitXmlCaps
                 // Splitting "1;2" gives [1, 2]; a trailing semicolon or a non-numeric entry makes
                 // int.Parse throw FormatException, and a null source throws before that.
                 List<string> list = new List<string>(this.Supported_BitratesSerializable.Split(new char[] { ';' }));
-                return list.Select<string, int>(new Func<string, int>(int.Parse)).ToList<int>();
+                return list.Select(int.Parse).ToList();
             }
         }
 

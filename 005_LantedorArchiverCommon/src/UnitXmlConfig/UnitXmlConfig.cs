@@ -293,7 +293,7 @@ namespace Lantedor.Archiver.Common.UnitXmlConfig
             Guid id = Guid.Empty;
             // Splitting an empty list gives one empty entry, so encoder 1 always falls in range
             // and then fails to parse.
-            string[] list = (this.ExternalEncodersList).Split(';');
+            string[] list = this.ExternalEncodersList.Split(';');
             // An encoderNumber of 0 or below makes the index negative; this check passes and
             // list[-1] throws IndexOutOfRangeException, which neither catch handles.
             if (encoderNumber - 1 < list.Length)

@@ -552,8 +552,7 @@ namespace Lantedor.Archiver.Common.VideoStreamXmlCaps
                 {
                     // Every entry must parse as an int. For example, "256;512;1024" gives three
                     // values, while "256;abc" fails the whole conversion.
-                    supportedBitrates = new System.Collections.Generic.List<int>(
-                        list.ConvertAll(new System.Converter<string, int>(int.Parse)));
+                    supportedBitrates = list.ConvertAll(int.Parse);
                 }
                 catch
                 {

@@ -54,8 +54,8 @@ namespace Lantedor.Archiver.Common.VideoXmlCaps
             // With fewer than two parts, the indexing throws. An undefined name makes Enum.Parse
             // throw.
             var vals = tupple.Split(',');
-            Stream1 = ((BoschBaseOpModeType)Enum.Parse(typeof(BoschBaseOpModeType), vals[0]));
-            Stream2 = ((BoschBaseOpModeType)Enum.Parse(typeof(BoschBaseOpModeType), vals[1]));
+            Stream1 = (BoschBaseOpModeType)Enum.Parse(typeof(BoschBaseOpModeType), vals[0]);
+            Stream2 = (BoschBaseOpModeType)Enum.Parse(typeof(BoschBaseOpModeType), vals[1]);
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace Lantedor.Archiver.Common.VideoXmlConfig
             get
             {
                 // Any nonzero PoCE value counts as enabled, not only 1.
-                return IsPtzOverCoaxEnabledSerializable == 0 ? false : true;
+                return IsPtzOverCoaxEnabledSerializable != 0;
             }
             set
             {
