@@ -25,10 +25,9 @@ namespace Lantedor.Archiver.Common
                 {
                     using (StringReader sr = new StringReader(sXml))
                     {
-                        object obj = serializer.Deserialize(sr);
                         // The as cast yields null if the root is of some other type; only that
                         // path can return null.
-                        return obj as XmlEncoderCommandList;
+                        return serializer.Deserialize(sr) as XmlEncoderCommandList;
                     }
                 }
                 catch(Exception)
