@@ -76,8 +76,8 @@ namespace Lantedor.Archiver.Common
         {
             // The writer and document are created before the empty check. On an empty config they
             // are simply discarded and nothing is written.
-            StringWriter out1 = new StringWriter();
-            XmlTextWriter textWriter = new XmlTextWriter(out1);
+            StringWriter stringWriter = new StringWriter();
+            XmlTextWriter textWriter = new XmlTextWriter(stringWriter);
             XmlDocument document = new XmlDocument();
             document.XmlResolver = null;
 
@@ -126,7 +126,7 @@ namespace Lantedor.Archiver.Common
             // Writing through XmlTextWriter into a StringWriter yields the XML with no added
             // indentation.
             document.WriteTo(textWriter);
-            return out1.ToString();
+            return stringWriter.ToString();
         }
 
         /// <summary>

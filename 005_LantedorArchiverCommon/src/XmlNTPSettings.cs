@@ -94,18 +94,18 @@ namespace Lantedor.Archiver.Common
             return Equals(obj as XmlNTPSettings);
         }
 
-        public bool Equals(XmlNTPSettings extension)
+        public bool Equals(XmlNTPSettings other)
         {
             // An empty Server on either side acts as a wildcard. For example, "" equals "a" when
             // Port and PollTimeout match.
             if (!String.IsNullOrEmpty(Server) &&
-                !String.IsNullOrEmpty(extension.Server) &&
-                !Server.Equals(extension.Server))
+                !String.IsNullOrEmpty(other.Server) &&
+                !Server.Equals(other.Server))
             {
                 return false;
             }
 
-            return (Port == extension.Port && PollTimeout == extension.PollTimeout);
+            return (Port == other.Port && PollTimeout == other.PollTimeout);
         }
 
         public override int GetHashCode()

@@ -46,19 +46,19 @@ namespace Lantedor.Archiver.Common.Extensions
         {
             StringBuilder result = new StringBuilder();
             // Empty or bad settings give defaults: timeout 15, unicast 1, null credentials.
-            XmlGeMegapixelExtensionConfiguration rmCustomData = XmlGeMegapixelExtensionConfiguration.Deserialize(SpecificSettings);
+            XmlGeMegapixelExtensionConfiguration geMegapixelCustomData = XmlGeMegapixelExtensionConfiguration.Deserialize(SpecificSettings);
 
-            AddValue(result, "DiscoveryUnicastTimeout", rmCustomData.UnicastPeriod.ToString(), 0, indentStr);
-            AddValue(result, "Password", rmCustomData.DefaultPassword, 1, indentStr);
-            AddValue(result, "Username", rmCustomData.DefaultUsername, 1, indentStr);
+            AddValue(result, "DiscoveryUnicastTimeout", geMegapixelCustomData.UnicastPeriod.ToString(), 0, indentStr);
+            AddValue(result, "Password", geMegapixelCustomData.DefaultPassword, 1, indentStr);
+            AddValue(result, "Username", geMegapixelCustomData.DefaultUsername, 1, indentStr);
             // No discovery port is configured for this type, so 0 is always written.
             AddValue(result, "DiscoveryPort", "0", 0, indentStr);
 
             // Fixed 3 retries, all using the same timeout.
             AddValue(result, "NbRetry", "3", 0, indentStr);
-            AddValue(result, "Timeout1", rmCustomData.TransactionTimeout.ToString(), 0, indentStr);
-            AddValue(result, "Timeout2", rmCustomData.TransactionTimeout.ToString(), 0, indentStr);
-            AddValue(result, "Timeout3", rmCustomData.TransactionTimeout.ToString(), 0, indentStr);
+            AddValue(result, "Timeout1", geMegapixelCustomData.TransactionTimeout.ToString(), 0, indentStr);
+            AddValue(result, "Timeout2", geMegapixelCustomData.TransactionTimeout.ToString(), 0, indentStr);
+            AddValue(result, "Timeout3", geMegapixelCustomData.TransactionTimeout.ToString(), 0, indentStr);
 
             result.Append(base.ToOmnicastXml(indentStr));
             return result.ToString();
